@@ -329,19 +329,19 @@ private int checkcurrentKills=0;
 		selectedCrosshair = crosshair;
 		gameTimer = CreateTimer(4);
 		
-		if (GameConstants.SelectedWeaponName == WeaponSelectionScript.WeaponType.m14.ToString()) {
+		if (GameConstants.SelectedWeaponName == GunSelectionScript.WeaponType.m14.ToString()) {
 			SetWeaponStats(0.9f, 10, 2.0f, "Single_Shot");
 			startLoadingDelay = 0.6f;
-		} else if (GameConstants.SelectedWeaponName == WeaponSelectionScript.WeaponType.m200.ToString()) {
+		} else if (GameConstants.SelectedWeaponName == GunSelectionScript.WeaponType.m200.ToString()) {
 			SetWeaponStats(0.8f, 15, 2.0f, "Single_Shot");
 			startLoadingDelay = 0.25f;
-		} else if (GameConstants.SelectedWeaponName == WeaponSelectionScript.WeaponType.sr25.ToString()) {
+		} else if (GameConstants.SelectedWeaponName == GunSelectionScript.WeaponType.sr25.ToString()) {
 			SetWeaponStats(0.6f, 20, 2.0f, "Single_Shot");
 			startLoadingDelay = 0.20f;
-		} else if (GameConstants.SelectedWeaponName == WeaponSelectionScript.WeaponType.m107.ToString()) {
+		} else if (GameConstants.SelectedWeaponName == GunSelectionScript.WeaponType.m107.ToString()) {
 			SetWeaponStats(0.4f, 25, 2.0f, "Single_Shot");
 			startLoadingDelay = 0.6f;
-		} else if (GameConstants.SelectedWeaponName == WeaponSelectionScript.WeaponType.mk17.ToString()) {
+		} else if (GameConstants.SelectedWeaponName == GunSelectionScript.WeaponType.mk17.ToString()) {
 			SetWeaponStats(0.2f, 30, 3.0f, "Single_Shot");
 			startLoadingDelay = 0.6f;
 		}
@@ -1110,19 +1110,19 @@ private int checkcurrentKills=0;
 	 
 	 public void ReloadCompleteEvent(int r){
 		 	isReloading = false;
-		 	if (GameConstants.SelectedWeaponName == WeaponSelectionScript.WeaponType.m14.ToString()) {
+		 	if (GameConstants.SelectedWeaponName == GunSelectionScript.WeaponType.m14.ToString()) {
 				bulletsPerMagazine = 10;
 			}
-			if (GameConstants.SelectedWeaponName == WeaponSelectionScript.WeaponType.m200.ToString()) {
+			if (GameConstants.SelectedWeaponName == GunSelectionScript.WeaponType.m200.ToString()) {
 				bulletsPerMagazine = 15;
 			}
-			if (GameConstants.SelectedWeaponName == WeaponSelectionScript.WeaponType.sr25.ToString()) {
+			if (GameConstants.SelectedWeaponName == GunSelectionScript.WeaponType.sr25.ToString()) {
 				bulletsPerMagazine = 20; 
 			}
-			if (GameConstants.SelectedWeaponName == WeaponSelectionScript.WeaponType.m107.ToString()) {
+			if (GameConstants.SelectedWeaponName == GunSelectionScript.WeaponType.m107.ToString()) {
 				bulletsPerMagazine = 25; 
 			}
-			if (GameConstants.SelectedWeaponName == WeaponSelectionScript.WeaponType.mk17.ToString()) {
+			if (GameConstants.SelectedWeaponName == GunSelectionScript.WeaponType.mk17.ToString()) {
 				bulletsPerMagazine = 30;
 			}
 			

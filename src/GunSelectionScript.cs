@@ -3,6 +3,15 @@ using UnityEngine;
 
 public class GunSelectionScript : MonoBehaviour
 {
+	public enum WeaponType
+	{
+		m14,
+		m200,
+		sr25,
+		m107,
+		mk17
+	}
+
 	public Camera HudCamera;
 
 	public GameObject leftButton;

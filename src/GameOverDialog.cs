@@ -1,0 +1,31 @@
+using UnityEngine;
+
+// The in-level game over dialog held by FPS. The scene sets the buttons and the two TextMesh fields;
+// Show and Hide switch the dialog's own object on and off.
+public class GameOverDialog : MonoBehaviour
+{
+	public DialogButton nextButton;
+	public DialogButton restartButton;
+	public TextMesh objectiveText;
+	public TextMesh rewardText;
+
+	public void SetTargetObjectiveText(string text)
+	{
+		objectiveText.text = text;
+	}
+
+	public void SetRewardValue(string value)
+	{
+		rewardText.text = value;
+	}
+
+	public void Show()
+	{
+		gameObject.SetActive(true);
+	}
+
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+	}
+}
