@@ -597,6 +597,7 @@ private int checkcurrentKills=0;
 	{
 		if(GameConstants.isGamePaused)
 		{
+			Time.timeScale = 1;
 			PlayButtonSound();
 			GameConstants.isGamePaused = false;
 			GameObject.Find("PauseButton").transform.GetComponent<SpriteRenderer>().enabled = true;

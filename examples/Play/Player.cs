@@ -8,7 +8,7 @@ public static class Player
 	// Presses and releases the mouse over an object as the camera that sees it shows it (the HUD camera for HUD objects).
 	public static bool Click(string name)
 	{
-		GameObject go = GameObject.Find(name);
+		GameObject go = Named(name);
 		if (go == null)
 			return false;
 		GameObject hud = GameObject.FindGameObjectWithTag("HUDCamera");
@@ -18,6 +18,46 @@ public static class Player
 			return false;
 		Press(new Vector3(p.x, p.y, 0));
 		return true;
+	}
+
+	// An object by name, or by "Root/child" path.
+	public static GameObject Named(string path)
+	{
+		string[] parts = path.Split(new[] { '/' }, 2);
+		GameObject go = GameObject.Find(parts[0]);
+		Transform child = go != null && parts.Length > 1 ? go.transform.Find(parts[1]) : null;
+		return parts.Length > 1 ? (child != null ? child.gameObject : null) : go;
+	}
+
+	// Turns the sniper's rig so that the screen centre looks at the object.
+	public static bool Aim(string name)
+	{
+		GameObject go = Named(name);
+		if (go == null || Camera.main == null)
+			return false;
+		Transform rig = Camera.main.transform.root;
+		rig.rotation = Quaternion.LookRotation(go.transform.position - Camera.main.transform.position);
+		Host.Step();
+		return true;
+	}
+
+	// Space, then the weapon's fire interval.
+	public static void Fire()
+	{
+		Key(KeyCode.Space);
+		Wait(1);
+	}
+
+	// Presses the mouse at the screen centre, moves it by (dx, dy) pixels and releases it.
+	public static void Drag(float dx, float dy)
+	{
+		Vector3 from = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		Host.SetMouse(from, true);
+		Host.Step();
+		Host.SetMouse(from + new Vector3(dx, dy, 0), true);
+		Host.Step();
+		Host.SetMouse(from + new Vector3(dx, dy, 0), false);
+		Host.Step();
 	}
 
 	public static void Press(Vector3 screenPoint)

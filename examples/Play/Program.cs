@@ -6,6 +6,9 @@ using UnityEngine;
 //   click:NAME   press and release the mouse over the object NAME
 //   key:KEY      press and release a key (Escape, Space, ...)
 //   wait:SECONDS run the game for that long
+//   aim:NAME     turn the sniper's view to the object NAME (or ROOT/CHILD, e.g. aim:Enemy1/EnemyHead)
+//   fire         shoot (Space)
+//   drag:DX,DY   drag the view by DX, DY pixels
 public static class Program
 {
 	public static int Main(string[] args)
@@ -25,6 +28,16 @@ public static class Program
 					break;
 				case "key":
 					Player.Key((KeyCode)Enum.Parse(typeof(KeyCode), value, true));
+					break;
+				case "aim":
+					done = Player.Aim(value);
+					break;
+				case "fire":
+					Player.Fire();
+					break;
+				case "drag":
+					string[] d = value.Split(',');
+					Player.Drag(float.Parse(d[0], CultureInfo.InvariantCulture), float.Parse(d[1], CultureInfo.InvariantCulture));
 					break;
 				case "wait":
 					Player.Wait(float.Parse(value, CultureInfo.InvariantCulture));

@@ -17,8 +17,8 @@ namespace UnityEngine
 
 	public class Animation : Behaviour, IEnumerable
 	{
-		readonly List<AnimationState> states = new List<AnimationState>();
-		readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
+		List<AnimationState> states = new List<AnimationState>();
+		Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		// Name of the clip playing, null when stopped (for tests).
 		public string playing;
 
@@ -123,6 +123,7 @@ namespace UnityEngine
 	{
 		public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
 		public Texture mainTexture { get; set; }
+		internal Renderer owner;
 	}
 
 	public class Renderer : Component
@@ -132,8 +133,21 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public Material material
 		{
-			get { return mat ?? (mat = new Material { name = name }); }
-			set { mat = value; }
+			get
+			{
+				// A copy made by Instantiate gets its own material on first use, like Unity's instanced materials.
+				if (mat == null)
+					mat = new Material { name = name, owner = this };
+				else if (!ReferenceEquals(mat.owner, this))
+					mat = new Material { name = mat.name, color = mat.color, mainTexture = mat.mainTexture, owner = this };
+				return mat;
+			}
+			set
+			{
+				mat = value;
+				if (value != null && ReferenceEquals(value.owner, null))
+					value.owner = this;
+			}
 		}
 		public Material sharedMaterial
 		{

@@ -220,7 +220,9 @@ namespace UnityEngine
 			inScene = !Scene.buildingAsset;
 			if (inScene)
 				Scene.objects.Add(this);
-			t = AddComponent<Transform>();
+			t = new Transform();
+			t.owner = this;
+			components.Add(t);
 		}
 
 		public Transform transform { get { return t; } }
