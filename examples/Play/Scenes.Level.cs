@@ -111,6 +111,21 @@ public static partial class Scenes
 		return enemy;
 	}
 
+	// A civilian (root tagged "PersonCollider", with CiviliansDead) or a policeman (root tagged "PoliceMan", with Swat).
+	public static GameObject Person(string name, string tag, Vector3 position)
+	{
+		GameObject go = Obj(name, null, position);
+		go.tag = tag;
+		go.AddComponent<Animator>();
+		go.AddComponent<Rigidbody>().isKinematic = true;
+		Obj("Body", go.transform, new Vector3(0, 0.9f, 0)).AddComponent<BoxCollider>().size = new Vector3(0.6f, 1.8f, 0.4f);
+		if (tag == "PoliceMan")
+			go.AddComponent<Swat>();
+		else
+			go.AddComponent<CiviliansDead>();
+		return go;
+	}
+
 	static GameObject Effect(string name)
 	{
 		GameObject effect = new GameObject(name);
