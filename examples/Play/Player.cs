@@ -9,15 +9,20 @@ public static class Player
 	public static bool Click(string name)
 	{
 		GameObject go = Named(name);
-		if (go == null)
-			return false;
-		GameObject hud = GameObject.FindGameObjectWithTag("HUDCamera");
-		Camera cam = hud != null && go.transform.position.y > Scenes.HudOrigin.y / 2 ? hud.GetComponent<Camera>() : Camera.main;
-		Vector3 p = cam.WorldToScreenPoint(go.transform.position);
-		if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height)
+		Vector3 p;
+		if (go == null || !OnScreen(go, out p))
 			return false;
 		Press(new Vector3(p.x, p.y, 0));
 		return true;
+	}
+
+	// Where the camera that sees it (the HUD camera for HUD objects) shows the object.
+	static bool OnScreen(GameObject go, out Vector3 p)
+	{
+		GameObject hud = GameObject.FindGameObjectWithTag("HUDCamera");
+		Camera cam = hud != null && go.transform.position.y > Scenes.HudOrigin.y / 2 ? hud.GetComponent<Camera>() : Camera.main;
+		p = cam.WorldToScreenPoint(go.transform.position);
+		return p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height;
 	}
 
 	// An object by name, or by "Root/child" path.
@@ -81,12 +86,13 @@ public static class Player
 		Host.Run(seconds);
 	}
 
-	// The level and the texts shown.
+	// The level and the texts on screen.
 	public static string Shown()
 	{
 		List<string> texts = new List<string>();
+		Vector3 p;
 		foreach (TextMesh t in Object.FindObjectsOfType<TextMesh>())
-			if (!string.IsNullOrEmpty(t.text))
+			if (!string.IsNullOrEmpty(t.text) && OnScreen(t.gameObject, out p))
 				texts.Add(t.name + "=" + t.text);
 		StringBuilder s = new StringBuilder("[" + Application.loadedLevelName + "] ");
 		s.Append(string.Join(" | ", texts));

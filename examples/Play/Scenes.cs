@@ -36,11 +36,13 @@ public static partial class Scenes
 
 	static partial void AddMenuBuilders();
 	static partial void AddLevelBuilders();
+	static partial void AddPoliceBuilders();
 
 	static void AddBuilders()
 	{
 		AddMenuBuilders();
 		AddLevelBuilders();
+		AddPoliceBuilders();
 	}
 
 	public static GameObject Obj(string name, Transform parent, Vector3 localPosition)
