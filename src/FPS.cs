@@ -746,6 +746,19 @@ private int checkcurrentKills=0;
 	 
 	 }
 	 
+	 // hands what lies within the blast's radius to onBlast, OnBlastCivilian and OnBlastPoliceMan, each enemy once
+	 void Blast (GameObject blast){
+		foreach (Collider c in Physics.OverlapSphere(blast.transform.position, blast.GetComponent<DetonatorForce>().radius)) {
+			Enemy e = c.tag == "EnemyCollider" ? c.transform.parent.GetComponent<Enemy>() : null;
+			if (e != null && !e.isHit && !e.killByBlast)
+				onBlast(e.gameObject);
+			else if (c.transform.root.tag == "PersonCollider")
+				OnBlastCivilian(c.transform.root.gameObject);
+			else if (c.transform.root.tag == "PoliceMan")
+				OnBlastPoliceMan(c.transform.root.gameObject);
+		}
+	 }
+
 	 public void onBlast (GameObject enemy){
 	 	enemyScript3=enemy.GetComponent(typeof(Enemy)) as Enemy ;
 		if (headshotsKillInRow <= 0) {
@@ -982,6 +995,7 @@ private int checkcurrentKills=0;
 												var blast1 = Instantiate(Detonators[0], hit.point, hit.transform.rotation) as GameObject;
 											blast1.GetComponent<DetonatorForce>().power = 500;
 							                blast1.GetComponent<DetonatorForce>().radius = 20.0f;	
+							                Blast(blast1);
 											if (blast != null)
 												blast.transform.GetComponent<AudioSource>().Play();}
 										}else if (hit.collider.tag == "Barrel") {	
@@ -991,6 +1005,7 @@ private int checkcurrentKills=0;
 												var blast1 = Instantiate(Detonators[0], hit.point, hit.transform.rotation) as GameObject;
 											blast1.GetComponent<DetonatorForce>().power = 125;
 							                blast1.GetComponent<DetonatorForce>().radius = 12.0f;	
+							                Blast(blast1);
 											if (blast != null)
 												blast.transform.GetComponent<AudioSource>().Play();}
 										}

@@ -5,34 +5,39 @@ using Xunit;
 [Collection("engine")]
 public class LevelTests
 {
-	static void StartLevel(int level)
+	internal static void StartLevel(int level)
+	{
+		LoadLevel(level);
+		Host.Run(0.5f);
+	}
+
+	internal static void LoadLevel(int level)
 	{
 		GameConstants.levelNo = level;
 		GameConstants.SelectedWeaponName = "m14";
 		GameConstants.SelectedWeaponKillPower = 8;
 		GameConstants.totalCash = 0;
 		Scenes.Start("Level" + level);
-		Host.Run(0.5f);
 	}
 
-	static void Begin()
+	internal static void Begin()
 	{
 		Assert.True(Player.Click("begin_button"));
 		Host.Run(0.5f);
 	}
 
-	static void Shoot(string target)
+	internal static void Shoot(string target)
 	{
 		Assert.True(Player.Aim(target));
 		Player.Fire();
 	}
 
-	static string Text(string name)
+	internal static string Text(string name)
 	{
 		return GameObject.Find(name).GetComponent<TextMesh>().text;
 	}
 
-	static void AssertGameOver(string shown)
+	internal static void AssertGameOver(string shown)
 	{
 		Host.Run(3);
 		Assert.Equal("Game Over", Application.loadedLevelName);

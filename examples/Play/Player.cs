@@ -86,7 +86,7 @@ public static class Player
 		Host.Run(seconds);
 	}
 
-	// The level and the texts on screen.
+	// The level, the texts on screen and the sniper's health bar.
 	public static string Shown()
 	{
 		List<string> texts = new List<string>();
@@ -94,6 +94,9 @@ public static class Player
 		foreach (TextMesh t in Object.FindObjectsOfType<TextMesh>())
 			if (!string.IsNullOrEmpty(t.text) && OnScreen(t.gameObject, out p))
 				texts.Add(t.name + "=" + t.text);
+		GameObject bar = GameObject.Find("bar");
+		if (bar != null)
+			texts.Add("health=" + bar.transform.localScale.x.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
 		StringBuilder s = new StringBuilder("[" + Application.loadedLevelName + "] ");
 		s.Append(string.Join(" | ", texts));
 		return s.ToString();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// "Level1" ... "Level15": the sniper's rig (FPS), its HUD and dialogs, and FPS.totalLevelEnemy enemies in front of it.
+// "Level1" ... "Level15": the sniper's rig (FPS), its HUD and dialogs, FPS.totalLevelEnemy enemies in front of it, and a barrel beside them.
 public static partial class Scenes
 {
 	public static FPS fps;
@@ -82,6 +82,7 @@ public static partial class Scenes
 		fps.Detonators = new[] { detonator };
 		fps.prefab_bullet = Host.Asset("Prefabs/Bullet", () => BulletPrefab(music));
 
+		Target<OilTank>("Barrel", "Barrel", new Vector3(-14, 0, 40));
 		for (int i = 0; i < FPS.totalLevelEnemy[level - 1]; i++)
 			Enemy("Enemy" + (i + 1), new Vector3(-8 + 4 * i, 0, 40), rig.transform);
 	}
@@ -124,6 +125,28 @@ public static partial class Scenes
 		else
 			go.AddComponent<CiviliansDead>();
 		return go;
+	}
+
+	// A barrel (tag "Barrel", OilTank) or a plane (tag "Plane", JetF16) that blows up when shot enough.
+	public static GameObject Target<T>(string name, string tag, Vector3 position) where T : Component
+	{
+		GameObject go = Obj(name, null, position);
+		go.tag = tag;
+		go.AddComponent<BoxCollider>().size = new Vector3(1, 1.5f, 1);
+		go.AddComponent<T>();
+		return go;
+	}
+
+	// The chase pieces of a level with a car: the car (tag "car"), its controls, and the GameManager the last bullet hands over to.
+	public static GameManager Chase()
+	{
+		Obj("Car", null, new Vector3(5, 0, 20)).tag = "car";
+		GameManager manager = Obj("GameManager", null, Vector3.zero).AddComponent<GameManager>();
+		manager.sniperRig = GameObject.Find("PlayerRig");
+		manager.raceControls = Obj("RaceControls", null, Vector3.zero);
+		manager.raceControls.SetActive(false);
+		fps.prefab_bullet.GetComponent<Bullet>().gameManager = manager;
+		return manager;
 	}
 
 	static GameObject Effect(string name)
