@@ -31,7 +31,7 @@ public class DeerMovementScript : MonoBehaviour
 			
 			Vector3 pos = movePos [i];
 			
-			float distance = Vector3.Distance (transform.position, pos);
+			float distance = Vector3.Distance (deer.position, pos);
 			
 			float moveSpeed = 2f;
 			

@@ -106,7 +106,7 @@ public class GUIcontrol : MonoBehaviour
 		
 		lightPole = GameObject.FindGameObjectsWithTag ("LightPole");
 
-		for (int i = 0; i < lightPole.Length-1; i++) {
+		for (int i = 0; i < lightPole.Length; i++) {
 			cb = lightPole[i].AddComponent("BoxCollider") as BoxCollider;
 			cb.size = new Vector3 (cb.size.x, cb.size.y, 0.2414495f);
 			cb.center = new Vector3(cb.center.x,cb.center.y,0.1207657f);

@@ -17,6 +17,7 @@ public static partial class Scenes
 		List<string> levels = new List<string> { "MainMenu", "MissionSelection", "LevelSelection", "GunSelection", "Game Over" };
 		for (int i = 1; i <= 15; i++)
 			levels.Add("Level" + i);
+		levels.AddRange(new[] { "PoliceLevel", "ChaseLevel", "Traffic", "Movement" });
 		Host.levels = levels.ToArray();
 		Host.sceneBuilder = Build;
 		missing = null;
