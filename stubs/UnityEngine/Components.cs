@@ -41,11 +41,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public bool IsPlaying(string name)
-		{
-			return playing != null && playing == name;
-		}
-
 		public void Stop()
 		{
 			playing = null;

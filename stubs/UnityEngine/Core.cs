@@ -139,7 +139,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponents<T>() where T : Component { return owner.GetComponents<T>(); }
-		public bool CompareTag(string t) { return owner.tag == t; }
 		public void SendMessage(string method) { owner.SendMessage(method); }
 		public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
 	}
@@ -187,13 +186,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine co in Scene.coroutines)
-				if (co.owner == this)
-					co.done = true;
-		}
-
 		public static void print(object message)
 		{
 			Debug.Log(message);
@@ -208,7 +200,6 @@ namespace UnityEngine
 		Transform t;
 
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -243,11 +234,6 @@ namespace UnityEngine
 			active = value;
 			if (value)
 				AwakeTree();
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return this.tag == tag;
 		}
 
 		public T AddComponent<T>() where T : Component
@@ -382,7 +368,6 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject(name);
 			copy.tag = tag;
-			copy.layer = layer;
 			copy.active = active;
 			map[this] = copy;
 			map[t] = copy.t;
@@ -495,12 +480,10 @@ namespace UnityEngine
 		}
 
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 v) { position += rotation * v; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(float x, float y, float z) { localRot = localRot * Quaternion.Euler(x, y, z); }
-		public void Rotate(Vector3 euler) { Rotate(euler.x, euler.y, euler.z); }
 
 		public void LookAt(Transform target) { LookAt(target.position); }
 
@@ -540,10 +523,7 @@ namespace UnityEngine
 
 		public static float time { get { return now; } }
 		public static float deltaTime { get { return delta; } }
-		public static float fixedDeltaTime { get { return delta; } }
-		public static float unscaledDeltaTime { get { return stepSize; } }
 		public static float timeScale { get { return scale; } set { scale = value; } }
-		public static int frameCount { get { return frames; } }
 	}
 
 	public static class Application
@@ -554,7 +534,6 @@ namespace UnityEngine
 		public static int loadedLevel { get { return Array.IndexOf(Host.levels, levelName); } }
 		public static string loadedLevelName { get { return levelName; } }
 		public static RuntimePlatform platform { get { return Host.platform; } }
-		public static bool isEditor { get { return false; } }
 
 		public static void LoadLevel(string name)
 		{

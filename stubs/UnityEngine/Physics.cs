@@ -135,14 +135,8 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public float mass = 1;
 		public Vector3 centerOfMass;
-
-		public void AddForce(Vector3 force)
-		{
-			velocity += force / mass;
-		}
 	}
 
 	public struct ContactPoint
@@ -164,7 +158,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit
@@ -178,7 +171,6 @@ namespace UnityEngine
 		public Vector3 normal { get { return hitNormal; } }
 		public float distance { get { return hitDistance; } }
 		public Transform transform { get { return hitCollider == null ? null : hitCollider.transform; } }
-		public Rigidbody rigidbody { get { return hitCollider == null ? null : hitCollider.attachedRigidbody; } }
 	}
 
 	public static class Physics
@@ -242,7 +234,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
-		public float nearClipPlane = 0.3f;
 
 		public static Camera main
 		{
@@ -256,8 +247,6 @@ namespace UnityEngine
 		}
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 
 		float Tan { get { return Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2); } }
 

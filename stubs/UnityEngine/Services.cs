@@ -6,27 +6,21 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		Mouse0 = 323
+		None = 0, Escape = 27, Space = 32
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public Touch(Vector2 position, TouchPhase phase, int fingerId = 0)
+		public Touch(Vector2 position, TouchPhase phase)
 		{
 			this.position = position;
 			this.phase = phase;
-			this.fingerId = fingerId;
 		}
 
 		public Vector2 position { get; set; }
 		public TouchPhase phase { get; set; }
-		public int fingerId { get; set; }
 	}
 
 	public static class Input
@@ -49,7 +43,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !held && wasHeld; }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !prevKeys.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && prevKeys.Contains(key); }
 
 		// Called by the engine at the start of each step: previous = current, current = next. Touches are consumed.
@@ -93,17 +86,10 @@ namespace UnityEngine
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static string GetString(string key) { return Get(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
-		public static void SetString(string key, string value) { values[key] = value ?? ""; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteAll() { values.Clear(); }
 		public static void Save() { }
 
-		internal static void Reset() { DeleteAll(); }
+		internal static void Reset() { values.Clear(); }
 	}
 
 	public static class Resources
@@ -187,8 +173,6 @@ namespace UnityEngine
 				logged.RemoveRange(0, logged.Count - 1000);
 		}
 
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 
 		internal static void Reset() { logged.Clear(); }
