@@ -19,8 +19,7 @@ public class iTween : MonoBehaviour
 	public enum LoopType
 	{
 		none,
-		loop,
-		pingPong
+		loop
 	}
 
 	enum Kind
@@ -45,7 +44,6 @@ public class iTween : MonoBehaviour
 	bool isLocal;
 	bool started;
 	bool stopped;
-	bool reverse;
 	Vector3 from;
 	Vector3 to;
 	float fromValue;
@@ -126,7 +124,7 @@ public class iTween : MonoBehaviour
 			Begin();
 		}
 		float t = time > 0f ? Mathf.Clamp01((elapsed - delay) / time) : 1f;
-		Apply(reverse ? 1f - t : t);
+		Apply(t);
 		if (t < 1f)
 		{
 			return;
@@ -134,7 +132,6 @@ public class iTween : MonoBehaviour
 		if (loopType != LoopType.none)
 		{
 			elapsed = delay;
-			reverse = loopType == LoopType.pingPong && !reverse;
 			return;
 		}
 		stopped = true;
