@@ -28,8 +28,9 @@ public static partial class Scenes
 		ground.AddComponent<BoxCollider>().size = new Vector3(400, 1, 400);
 
 		Transform hud = Hud(false);
-		Button("PauseButton", hud, new Vector3(7.5f, 5, 0));
-		foreach (string text in new[] { "Text_Kill", "Text_Time", "Text_Level", "Text_Score", "ObjectiveText" })
+		GameObject objective, pauseDialog;
+		DialogButton[] pauseButtons = PlayHud(hud, out objective, out pauseDialog);
+		foreach (string text in new[] { "Text_Kill", "Text_Level", "Text_Score", "ObjectiveText" })
 			Text(text, hud, new Vector3(0, 4.5f, 0), "");
 		Sprite("bar", hud, new Vector3(-6, 5, 0));
 		Text("HeadshotText", hud, new Vector3(0, 2, 0), "HEADSHOT");
@@ -40,17 +41,10 @@ public static partial class Scenes
 		timer.AddComponent<Timer>();
 		Obj("Muzzle", null, new Vector3(0, -50, 0));
 
-		GameObject objective = Obj("GameObjectiveDialog", hud, new Vector3(0, 0, -1));
-		objective.tag = "GameObjectiveDialog";
-		Sprite("objective_bg", objective.transform, Vector3.zero);
-		Button("begin_button", objective.transform, new Vector3(0, -3, 0));
-		Text("objective_text", objective.transform, new Vector3(0, 1, 0), "");
-		Text("text_reward", objective.transform, new Vector3(0, -1, 0), "");
-
-		GamePauseDialog pause = Obj("PauseDialog", hud, new Vector3(0, 0, -1)).AddComponent<GamePauseDialog>();
-		pause.pause_resume_button = Button("pause_resume_button", pause.transform, new Vector3(0, 1.5f, 0));
-		pause.pause_restart_button = Button("pause_restart_button", pause.transform, new Vector3(0, 0, 0));
-		pause.pause_quit_button = Button("pause_quit_button", pause.transform, new Vector3(0, -1.5f, 0));
+		GamePauseDialog pause = pauseDialog.AddComponent<GamePauseDialog>();
+		pause.pause_resume_button = pauseButtons[0];
+		pause.pause_restart_button = pauseButtons[1];
+		pause.pause_quit_button = pauseButtons[2];
 		pause.objectiveText = Text("pause_text", pause.transform, new Vector3(0, 3, 0), "");
 		GameOverDialog over = Obj("GameOverDialog", hud, new Vector3(0, 0, -1)).AddComponent<GameOverDialog>();
 		over.nextButton = Button("next_button", over.transform, new Vector3(2, -2, 0));

@@ -17,15 +17,8 @@ public static partial class Scenes
 		Audio(Obj("MusicObject", null, Vector3.zero));
 		Obj("Timer", null, Vector3.zero);
 		Transform hud = Hud(false);
-		Button("PauseButton", hud, new Vector3(7.5f, 5, 0));
-		Text("Text_Time", hud, new Vector3(0, 4.5f, 0), "");
-		GameObject objective = Obj("GameObjectiveDialog", hud, new Vector3(0, 0, -1));
-		Button("begin_button", objective.transform, new Vector3(0, -3, 0));
-		Text("text_reward", objective.transform, new Vector3(0, -1, 0), "");
-		GameObject pause = Obj("PauseDialog", hud, new Vector3(0, 0, -1));
-		Button("pause_resume_button", pause.transform, new Vector3(0, 1.5f, 0));
-		Button("pause_restart_button", pause.transform, Vector3.zero);
-		Button("pause_quit_button", pause.transform, new Vector3(0, -1.5f, 0));
+		GameObject objective, pause;
+		PlayHud(hud, out objective, out pause);
 		for (int i = 0; i < 2; i++)
 			Obj("LightPole" + i, null, new Vector3(8 * i - 4, 0, 10)).tag = "LightPole";
 

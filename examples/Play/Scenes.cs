@@ -72,6 +72,26 @@ public static partial class Scenes
 		return Obj("HUD", null, HudOrigin + new Vector3(0, 0, 10)).transform;
 	}
 
+	// What the sniper and the police levels share: the pause button, the clock, the objective dialog (tag "GameObjectiveDialog":
+	// background, begin_button, objective text, text_reward) and the pause dialog with its resume, restart and quit buttons.
+	static DialogButton[] PlayHud(Transform hud, out GameObject objective, out GameObject pause)
+	{
+		Button("PauseButton", hud, new Vector3(7.5f, 5, 0));
+		Text("Text_Time", hud, new Vector3(0, 4.5f, 0), "");
+		objective = Obj("GameObjectiveDialog", hud, new Vector3(0, 0, -1));
+		objective.tag = "GameObjectiveDialog";
+		Sprite("objective_bg", objective.transform, Vector3.zero);
+		Button("begin_button", objective.transform, new Vector3(0, -3, 0));
+		Text("objective_text", objective.transform, new Vector3(0, 1, 0), "");
+		Text("text_reward", objective.transform, new Vector3(0, -1, 0), "");
+		pause = Obj("PauseDialog", hud, new Vector3(0, 0, -1));
+		string[] names = { "pause_resume_button", "pause_restart_button", "pause_quit_button" };
+		DialogButton[] buttons = new DialogButton[names.Length];
+		for (int i = 0; i < names.Length; i++)
+			buttons[i] = Button(names[i], pause.transform, new Vector3(0, 1.5f - 1.5f * i, 0));
+		return buttons;
+	}
+
 	public static GameObject Sprite(string name, Transform parent, Vector3 localPosition)
 	{
 		GameObject go = Obj(name, parent, localPosition);
