@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // The in-level game over dialog held by FPS. The scene sets the buttons and the two TextMesh fields;
-// Show and Hide switch the dialog's own object on and off.
+// Hide switches the dialog's own object off.
 public class GameOverDialog : MonoBehaviour
 {
 	public DialogButton nextButton;
@@ -17,11 +17,6 @@ public class GameOverDialog : MonoBehaviour
 	public void SetRewardValue(string value)
 	{
 		rewardText.text = value;
-	}
-
-	public void Show()
-	{
-		gameObject.SetActive(true);
 	}
 
 	public void Hide()

@@ -1,25 +1,31 @@
-// Stand-in of the analytics, store and mail links: logs, opens nothing.
+// Stand-in of the analytics, store and mail links: logs and writes each call to the console, opens nothing.
 using UnityEngine;
 
 public static class AGameUtils
 {
 	public static void initAnalytics()
 	{
-		Debug.Log("AGameUtils.initAnalytics");
+		Call("AGameUtils.initAnalytics");
 	}
 
 	public static void moreAppsLink()
 	{
-		Debug.Log("AGameUtils.moreAppsLink");
+		Call("AGameUtils.moreAppsLink");
 	}
 
 	public static void SendFeedbackMail()
 	{
-		Debug.Log("AGameUtils.SendFeedbackMail");
+		Call("AGameUtils.SendFeedbackMail");
 	}
 
 	public static void rateUsLink()
 	{
-		Debug.Log("AGameUtils.rateUsLink");
+		Call("AGameUtils.rateUsLink");
+	}
+
+	static void Call(string call)
+	{
+		Debug.Log(call);
+		System.Console.WriteLine(call);
 	}
 }

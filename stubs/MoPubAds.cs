@@ -1,4 +1,4 @@
-// Stand-in of the MoPub ad service: logs, shows nothing.
+// Stand-in of the MoPub ad service: logs and writes each call to the console, shows nothing.
 using UnityEngine;
 
 public static class MoPubAds
@@ -18,21 +18,27 @@ public static class MoPubAds
 
 	public static void initBanner(string adUnitId, MoPubAdPosition position)
 	{
-		Debug.Log("MoPubAds.initBanner " + adUnitId + " " + position);
+		Call("MoPubAds.initBanner " + adUnitId + " " + position);
 	}
 
 	public static void loadAd(string adUnitId, string location)
 	{
-		Debug.Log("MoPubAds.loadAd " + adUnitId + " " + location);
+		Call("MoPubAds.loadAd " + adUnitId + " " + location);
 	}
 
 	public static void showAd(string adUnitId, string location)
 	{
-		Debug.Log("MoPubAds.showAd " + adUnitId + " " + location);
+		Call("MoPubAds.showAd " + adUnitId + " " + location);
 	}
 
 	public static void hideBanner(bool hide)
 	{
-		Debug.Log("MoPubAds.hideBanner " + hide);
+		Call("MoPubAds.hideBanner " + hide);
+	}
+
+	static void Call(string call)
+	{
+		Debug.Log(call);
+		System.Console.WriteLine(call);
 	}
 }

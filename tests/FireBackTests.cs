@@ -18,8 +18,8 @@ public class FireBackTests
 		Scenes.fps.totalHealth = 2;
 		Host.Run(0.5f);
 		Begin();
-		Transform enemy = GameObject.Find("Enemy1").transform;
-		Player.Fire();
+		Transform enemy = GameObject.Find("Enemy2").transform;
+		Shoot("Enemy1/EnemyBody");
 		Assert.Equal("Firing", enemy.GetChild(0).animation.playing);
 		Assert.True(Vector3.Dot(enemy.forward, (GameObject.Find("PlayerRig").transform.position - enemy.position).normalized) > 0.99f);
 		Host.Run(13);
@@ -34,7 +34,7 @@ public class FireBackTests
 		StartLevel(1);
 		Begin();
 		Player.Fire();
-		Animation model = GameObject.Find("Enemy1").transform.GetChild(0).animation;
+		Animation model = GameObject.Find("Enemy2").transform.GetChild(0).animation;
 		Player.Key(KeyCode.Escape);
 		Assert.Equal(0, model["Firing"].speed);
 		Player.Click("pause_resume_button");
@@ -46,7 +46,7 @@ public class FireBackTests
 	public void SomeBurstsWoundAndSomeDoNot()
 	{
 		StartLevel(1);
-		for (int i = 2; i <= 4; i++)
+		foreach (int i in new[] { 1, 3, 4 })
 			Object.Destroy(GameObject.Find("Enemy" + i));
 		Begin();
 		Player.Fire();
@@ -95,11 +95,11 @@ public class FireBackTests
 	public void ABlastReachingACivilianFailsAndPushesHim()
 	{
 		StartLevel(1);
-		Scenes.Target<OilTank>("NearBarrel", "Barrel", new Vector3(0, 0, 20));
-		GameObject civilian = Scenes.Person("Civilian", "PersonCollider", new Vector3(3, 0, 22));
+		GameObject civilian = GameObject.Find("Civilian1");
 		Begin();
-		Shoot("NearBarrel");
-		Shoot("NearBarrel");
+		Shoot("Enemy1/EnemyBody");
+		Shoot("Barrel");
+		Shoot("Barrel");
 		Assert.NotEqual(Vector3.zero, civilian.rigidbody.velocity);
 		AssertGameOver("LevelFailed");
 	}
@@ -108,13 +108,13 @@ public class FireBackTests
 	public void APlaneBlastReachingAPolicemanFails()
 	{
 		StartLevel(1);
-		Scenes.Target<JetF16>("Jet", "Plane", new Vector3(0, 0, 20));
-		GameObject policeman = Scenes.Person("Policeman", "PoliceMan", new Vector3(3, 0, 22));
+		GameObject policeman = GameObject.Find("Policeman");
 		Begin();
-		Shoot("Jet");
-		Shoot("Jet");
+		Shoot("Enemy1/EnemyBody");
+		Shoot("Plane");
+		Shoot("Plane");
 		Assert.True(policeman.rigidbody.isKinematic);
-		Shoot("Jet");
+		Shoot("Plane");
 		Assert.False(policeman.rigidbody.isKinematic);
 		AssertGameOver("LevelFailed");
 	}
@@ -122,13 +122,13 @@ public class FireBackTests
 	[Fact]
 	public void InALevelWithACarTheLastKillSwitchesToTheChase()
 	{
-		StartLevel(3);
-		Scenes.Chase();
+		StartLevel(2);
 		Begin();
 		Shoot("Enemy1/EnemyBody");
 		Shoot("Enemy2/EnemyBody");
+		Shoot("Enemy3/EnemyBody");
 		Host.Run(6);
-		Assert.Equal("Level3", Application.loadedLevelName);
+		Assert.Equal("Level2", Application.loadedLevelName);
 		Assert.True(GameConstants.isAllenemiesDead);
 		Assert.NotNull(GameObject.Find("RaceControls"));
 		Assert.Null(GameObject.Find("PlayerRig"));

@@ -95,7 +95,8 @@ public class LevelTests
 		Assert.Equal(290, rig.localEulerAngles.x, 1);
 		Player.Drag(0, -2000);
 		Assert.Equal(80, rig.localEulerAngles.x, 1);
-		for (int shot = 1; shot <= 10; shot++)
+		Shoot("Enemy1/EnemyBody");
+		for (int shot = 2; shot <= 10; shot++)
 			Player.Fire();
 		Assert.Equal(0, Scenes.fps.bulletsPerMagazine);
 		Player.Fire();
@@ -196,10 +197,9 @@ public class LevelTests
 	public void ShootingACivilianFails()
 	{
 		StartLevel(1);
-		Scenes.Person("Civilian", "PersonCollider", new Vector3(0, 0, 30));
 		Begin();
-		Shoot("Civilian/Body");
-		Assert.False(GameObject.Find("Civilian").rigidbody.isKinematic);
+		Shoot("Civilian1/Body");
+		Assert.False(GameObject.Find("Civilian1").rigidbody.isKinematic);
 		AssertGameOver("LevelFailed");
 	}
 
@@ -207,7 +207,6 @@ public class LevelTests
 	public void ShootingAPolicemanFails()
 	{
 		StartLevel(1);
-		Scenes.Person("Policeman", "PoliceMan", new Vector3(0, 0, 30));
 		Begin();
 		Shoot("Policeman/Body");
 		Assert.False(GameObject.Find("Policeman").rigidbody.isKinematic);
@@ -215,12 +214,14 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void ACivilianKilledByAnEnemyFails()
+	public void TheRunnerReachingACivilianOnHisPathFails()
 	{
 		StartLevel(1);
-		GameObject civilian = Scenes.Person("Civilian", "PersonCollider", new Vector3(0, 0, 30));
 		Begin();
-		civilian.SendMessage("OnTriggerEnter", Player.Named("Enemy1/EnemyBody").GetComponent<Collider>());
+		Player.Fire();
+		Host.Run(2.5f);
+		Assert.True(GameObject.Find("Enemy1").transform.position.x < -39);
+		Assert.True(GameConstants.isWrongKilled);
 		AssertGameOver("LevelFailed");
 	}
 

@@ -15,16 +15,6 @@ public class MovementTests
 		Assert.True(Vector3.Distance(expected, actual) < 0.05f, expected + " != " + actual);
 	}
 
-	// The block driven into the wall, and the collision the physics engine reports there.
-	static Transform BlockAtTheWall()
-	{
-		Scenes.Start("Movement");
-		Transform block = Find("Block");
-		Host.Run(9 / 30f);
-		block.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("Wall").collider));
-		return block;
-	}
-
 	[Fact]
 	public void SmoothFollowAndFollowTransformKeepOnTheirTarget()
 	{
@@ -49,21 +39,15 @@ public class MovementTests
 	}
 
 	[Fact]
-	public void CollisionScriptMovesForwardEachStepAndStopsAtTheWall()
+	public void CollisionScriptMovesForwardEachStepHoldsAtTheWallAndGoesOnWhenItParts()
 	{
-		Transform block = BlockAtTheWall();
-		AssertNear(new Vector3(-20, 0, 9), block.position);
-		Host.Step();
-		AssertNear(new Vector3(-20, 0, 9), block.position);
-	}
-
-	[Fact]
-	public void CollisionScriptHoldsWhileCollidingAndGoesOnWhenReleased()
-	{
-		Transform block = BlockAtTheWall();
+		Scenes.Start("Movement");
+		Transform block = Find("Block");
+		Host.Run(5 / 30f);
+		AssertNear(new Vector3(-20, 0, 5), block.position);
 		Host.Run(2);
 		AssertNear(new Vector3(-20, 0, 9), block.position);
-		block.SendMessage("OnCollisionExit", new Collision(GameObject.Find("Wall").collider));
+		Find("Wall").position += new Vector3(5, 0, 0);
 		Host.Run(2 / 30f);
 		AssertNear(new Vector3(-20, 0, 11), block.position);
 	}

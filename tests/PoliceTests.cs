@@ -25,13 +25,15 @@ public class PoliceTests
 		return GameObject.Find(name).GetComponent<TextMesh>().text;
 	}
 
-	// A bullet of the chase hitting the enemy car, as the physics engine reports it.
+	// A bullet of the chase reaching the enemy car (the gun that fires them is not in the sources); the engine reports the hit.
 	static void Hit()
 	{
-		GameObject bullet = Scenes.Obj("Bullet", null, Vector3.zero);
+		GameObject bullet = Scenes.Obj("Bullet", null, GameObject.Find("EnemyCar").transform.position);
 		bullet.tag = "Bullet";
-		GameObject.Find("EnemyCar").SendMessage("OnCollisionEnter", new Collision(bullet.AddComponent<SphereCollider>()));
+		bullet.AddComponent<SphereCollider>();
+		bullet.AddComponent<Rigidbody>();
 		Host.Step();
+		Object.Destroy(bullet);
 	}
 
 	static string Lives()
@@ -114,9 +116,7 @@ public class PoliceTests
 		StartLevel("ChaseLevel", 2);
 		Player.Click("begin_button");
 		GameObject car = GameObject.Find("PoliceCar"), start = GameObject.Find("StartingPoint");
-		car.rigidbody.velocity = new Vector3(0, 0, 10);
-		Host.Run(2);
-		car.SendMessage("OnTriggerEnter", start.collider);
+		Assert.True(Player.Move("PoliceCar", 0, 20));
 		Assert.True(car.rigidbody.isKinematic && !start.activeSelf && Shown("Gangster") && !Shown("FireButton"));
 		Host.Run(3);
 		Assert.False(Shown("Gangster"));
@@ -155,10 +155,9 @@ public class PoliceTests
 		GameObject leader = GameObject.Find("PoliceMan"), call = GameObject.Find("FollowMe");
 		Transform[] swat = call.GetComponent<FollowMe>().AllSwatMan;
 		Vector3 waiting = swat[0].position;
-		leader.transform.position = call.transform.position;
 		Host.Run(1);
 		Assert.Equal(waiting, swat[0].position);
-		call.SendMessage("OnTriggerEnter", leader.collider);
+		Player.Move("PoliceMan", 0, 10);
 		Assert.Same(call.GetComponent<FollowMe>().followToYourLeader, call.audio.lastOneShot);
 		Host.Run(2.1f);
 		Assert.False(Shown("FollowMe"));

@@ -21,7 +21,7 @@ public static class Player
 	{
 		GameObject hud = GameObject.FindGameObjectWithTag("HUDCamera");
 		Camera cam = hud != null && go.transform.position.y > Scenes.HudOrigin.y / 2 ? hud.GetComponent<Camera>() : Camera.main;
-		p = cam.WorldToScreenPoint(go.transform.position);
+		p = cam != null ? cam.WorldToScreenPoint(go.transform.position) : Vector3.zero;
 		return p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height;
 	}
 
@@ -65,6 +65,30 @@ public static class Player
 		Host.Step();
 	}
 
+	// Moves the object by (dx, 0, dz) over a second, in place of the joystick and race controls that are not in the sources.
+	public static bool Move(string name, float dx, float dz)
+	{
+		GameObject go = Named(name);
+		if (go == null)
+			return false;
+		for (int i = 0; i < 30 && go; i++)
+		{
+			go.transform.position += new Vector3(dx, 0, dz) / 30;
+			Host.Step();
+		}
+		return true;
+	}
+
+	// Where the object is, and whether it is active.
+	public static string Where(string name)
+	{
+		GameObject go = Host.Find(name);
+		if (go == null)
+			return name + " is not in the scene";
+		Vector3 p = go.transform.position;
+		return name + " at " + p + (go.activeInHierarchy ? "" : ", inactive");
+	}
+
 	public static void Press(Vector3 screenPoint)
 	{
 		Host.SetMouse(screenPoint, true);
@@ -86,17 +110,32 @@ public static class Player
 		Host.Run(seconds);
 	}
 
-	// The level, the texts on screen and the sniper's health bar.
+	// Drawn: enabled and not faded out.
+	static bool Visible(Renderer r)
+	{
+		return r == null || (r.enabled && r.material.color.a > 0);
+	}
+
+	// The level, the texts, sprites and buttons on screen (a sprite by name, with the picture it shows when another),
+	// the sniper's health bar and field of view.
 	public static string Shown()
 	{
 		List<string> texts = new List<string>();
 		Vector3 p;
 		foreach (TextMesh t in Object.FindObjectsOfType<TextMesh>())
-			if (!string.IsNullOrEmpty(t.text) && OnScreen(t.gameObject, out p))
+			if (!string.IsNullOrEmpty(t.text) && Visible(t.renderer) && OnScreen(t.gameObject, out p))
+				texts.Add(t.name + "=" + t.text.Replace("\n", " "));
+		foreach (UnityEngine.UI.Text t in Object.FindObjectsOfType<UnityEngine.UI.Text>())
+			if (OnScreen(t.gameObject, out p))
 				texts.Add(t.name + "=" + t.text);
+		foreach (SpriteRenderer r in Object.FindObjectsOfType<SpriteRenderer>())
+			if (r.name != "bar" && Visible(r) && OnScreen(r.gameObject, out p))
+				texts.Add(r.sprite == null || r.sprite.name == "2D/" + r.name ? r.name : r.name + "(" + r.sprite.name + ")");
 		GameObject bar = GameObject.Find("bar");
 		if (bar != null)
 			texts.Add("health=" + bar.transform.localScale.x.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+		if (Object.FindObjectOfType<FPS>() != null && Camera.main != null)
+			texts.Add("fov=" + Camera.main.fieldOfView.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture));
 		StringBuilder s = new StringBuilder("[" + Application.loadedLevelName + "] ");
 		s.Append(string.Join(" | ", texts));
 		return s.ToString();

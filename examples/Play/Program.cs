@@ -2,13 +2,17 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-// Starts the game at "MainMenu" and plays the steps given on the command line, printing the level and the texts shown after each:
+// Starts the game at "MainMenu" and plays the steps given on the command line, printing the level and what is on screen after each:
 //   click:NAME   press and release the mouse over the object NAME
 //   key:KEY      press and release a key (Escape, Space, ...)
 //   wait:SECONDS run the game for that long
 //   aim:NAME     turn the sniper's view to the object NAME (or ROOT/CHILD, e.g. aim:Enemy1/EnemyHead)
 //   fire         shoot (Space)
 //   drag:DX,DY   drag the view by DX, DY pixels
+//   press:X,Y    press and release the mouse at a screen point (e.g. the zoom button at the bottom left, press:30,40)
+//   load:NAME    open a scene by name, as Application.LoadLevel does (e.g. load:ChaseLevel after level 2's switch)
+//   move:NAME,DX,DZ  move an object by DX, DZ over a second, in place of the joystick and race controls not in the sources
+//   where:NAME   print where an object is and whether it is active
 public static class Program
 {
 	public static int Main(string[] args)
@@ -36,8 +40,19 @@ public static class Program
 					Player.Fire();
 					break;
 				case "drag":
-					string[] d = value.Split(',');
-					Player.Drag(float.Parse(d[0], CultureInfo.InvariantCulture), float.Parse(d[1], CultureInfo.InvariantCulture));
+					Player.Drag(Number(value, 0), Number(value, 1));
+					break;
+				case "press":
+					Player.Press(new Vector3(Number(value, 0), Number(value, 1), 0));
+					break;
+				case "load":
+					Application.LoadLevel(value);
+					break;
+				case "move":
+					done = Player.Move(value.Split(',')[0], Number(value, 1), Number(value, 2));
+					break;
+				case "where":
+					Console.WriteLine(Player.Where(value));
 					break;
 				case "wait":
 					Player.Wait(float.Parse(value, CultureInfo.InvariantCulture));
@@ -60,5 +75,11 @@ public static class Program
 			}
 		}
 		return 0;
+	}
+
+	// The index-th of the comma-separated numbers.
+	static float Number(string value, int index)
+	{
+		return float.Parse(value.Split(',')[index], CultureInfo.InvariantCulture);
 	}
 }

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-// "Level1" ... "Level15": the sniper's rig (FPS), its HUD and dialogs, FPS.totalLevelEnemy enemies in front of it, and a barrel beside them.
+// "Level1" ... "Level15": the sniper's rig (FPS), its HUD and dialogs, FPS.totalLevelEnemy enemies in front of it (a runner, then
+// StandAndFire and Stand ones), a barrel and a civilian beside them, a civilian on the runner's path, a plane with a policeman by it;
+// level 2 holds the chase car.
 public static partial class Scenes
 {
 	public static FPS fps;
@@ -77,8 +79,24 @@ public static partial class Scenes
 		fps.prefab_bullet = Host.Asset("Prefabs/Bullet", () => BulletPrefab(music));
 
 		Target<OilTank>("Barrel", "Barrel", new Vector3(-14, 0, 40));
+		Target<JetF16>("Plane", "Plane", new Vector3(40, 0, 60));
+		Person("Civilian1", "PersonCollider", new Vector3(-18, 0, 44));
+		Person("Civilian2", "PersonCollider", new Vector3(-40, 0, 37));
+		Person("Policeman", "PoliceMan", new Vector3(36, 0, 58));
 		for (int i = 0; i < FPS.totalLevelEnemy[level - 1]; i++)
-			Enemy("Enemy" + (i + 1), new Vector3(-8 + 4 * i, 0, 40), rig.transform);
+			Enemy("Enemy" + (i + 1), new Vector3(-8 + 4 * i, 0, 40), rig.transform).enemyType = i % 2 == 1 ? global::Enemy.EnemyType.StandAndFire : global::Enemy.EnemyType.Stand;
+		Runner(GameObject.Find("Enemy1").GetComponent<Enemy>());
+		if (level == 2)
+			Chase();
+	}
+
+	// Enemy1 stands till the player fires, then runs along his path (into Civilian2) for 5 s and fires.
+	static void Runner(Enemy enemy)
+	{
+		enemy.enemyType = global::Enemy.EnemyType.RunAndFire;
+		hoMove walk = enemy.GetComponent<hoMove>();
+		walk.speed = 0;
+		walk.pathContainer = Path("Enemy1Path", new Vector3(-12, 0, 37), new Vector3(-60, 0, 37));
 	}
 
 	// An enemy: the model (child 0), his health bar, "EnemyHead" and "EnemyBody" colliders tagged "EnemyCollider", and his gun's fire.
@@ -106,18 +124,22 @@ public static partial class Scenes
 		return enemy;
 	}
 
-	// A civilian (root tagged "PersonCollider", with CiviliansDead) or a policeman (root tagged "PoliceMan", with Swat).
+	// A civilian (root tagged "PersonCollider", with CiviliansDead and a trigger body that reports an enemy walking into him) or a policeman (root tagged "PoliceMan", with Swat).
 	public static GameObject Person(string name, string tag, Vector3 position)
 	{
 		GameObject go = Obj(name, null, position);
 		go.tag = tag;
 		go.AddComponent<Animator>();
 		go.AddComponent<Rigidbody>().isKinematic = true;
-		Obj("Body", go.transform, new Vector3(0, 0.9f, 0)).AddComponent<BoxCollider>().size = new Vector3(0.6f, 1.8f, 0.4f);
+		BoxCollider body = Obj("Body", go.transform, new Vector3(0, 0.9f, 0)).AddComponent<BoxCollider>();
+		body.size = new Vector3(0.6f, 1.8f, 0.4f);
 		if (tag == "PoliceMan")
 			go.AddComponent<Swat>();
 		else
+		{
 			go.AddComponent<CiviliansDead>();
+			body.isTrigger = true;
+		}
 		return go;
 	}
 
@@ -156,6 +178,7 @@ public static partial class Scenes
 	{
 		GameObject go = new GameObject("Bullet");
 		go.AddComponent<Rigidbody>();
+		go.AddComponent<SphereCollider>().radius = 0.1f;
 		Obj("BulletMesh", go.transform, Vector3.zero).AddComponent<MeshRenderer>();
 		Obj("BulletCamera", go.transform, new Vector3(0, 0.5f, -2)).AddComponent<Camera>().gameObject.SetActive(false);
 		Obj("BulletTrail", go.transform, Vector3.zero).SetActive(false);

@@ -27,6 +27,7 @@ public static partial class Scenes
 		gui.gameObjectiveDialog = objective;
 		gui.PoliceMan = Obj("PoliceMan", null, new Vector3(0, 0, -20));
 		gui.PoliceMan.AddComponent<BoxCollider>();
+		gui.PoliceMan.AddComponent<Rigidbody>().isKinematic = true;
 		gui.PoliceManControler = Obj("PoliceManControls", hud, Vector3.zero);
 		Obj("PoliceJoystick", gui.PoliceManControler.transform, Vector3.zero);
 		gui.policeManObjectiveDialog = Obj("PoliceManObjective", hud, new Vector3(-20, 2, 0));
@@ -143,6 +144,7 @@ public static partial class Scenes
 			Obj("Point" + i, mover.pathObject.transform, new Vector3(20 * (i / 2), 0, 50 + 20 * ((i + 1) / 2)));
 		GameObject block = Obj("Block", null, new Vector3(-20, 0, 0));
 		block.AddComponent<BoxCollider>();
+		block.AddComponent<Rigidbody>();
 		block.AddComponent<CollisionScript>();
 		Obj("Wall", null, new Vector3(-20, 0, 10)).AddComponent<BoxCollider>();
 		DeerMovementScript herd = Obj("Herd", null, new Vector3(0, 0, 90)).AddComponent<DeerMovementScript>();

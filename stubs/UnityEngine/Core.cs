@@ -626,7 +626,7 @@ namespace UnityEngine
 				Call(c, "Awake", null);
 		}
 
-		// One frame: input, time, Start, FixedUpdate (with rigidbody motion), Update, coroutines, LateUpdate, OnGUI, delayed destroys, then a level load.
+		// One frame: input, time, Start, rigidbody motion and contacts, FixedUpdate, Update, coroutines, LateUpdate, OnGUI, delayed destroys, then a level load.
 		internal static void Step(float seconds)
 		{
 			Input.BeginStep();
@@ -643,6 +643,7 @@ namespace UnityEngine
 			foreach (Component c in Live())
 				if (c is Rigidbody && !((Rigidbody)c).isKinematic && c.gameObject.activeInHierarchy)
 					c.transform.position += ((Rigidbody)c).velocity * Time.delta;
+			Physics.SendContacts();
 			Run("FixedUpdate");
 			Run("Update");
 			foreach (Coroutine co in coroutines.ToArray())

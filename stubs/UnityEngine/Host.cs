@@ -53,6 +53,12 @@ namespace UnityEngine
 			Input.nextTouches.AddRange(touches);
 		}
 
+		// The scene's object of that name, active or not (GameObject.Find sees only active ones).
+		public static GameObject Find(string name)
+		{
+			return Scene.objects.Find(go => go.name == name);
+		}
+
 		public static void Register(string path, Object asset)
 		{
 			Resources.registered[path] = asset;

@@ -1,6 +1,6 @@
 // Stand-in of the Unity engine (not Unity's code): colliders, rigidbodies, raycasts and cameras.
 // No physics solver: rays and spheres are tested against box and sphere colliders, a free rigidbody moves by its velocity,
-// and collision and trigger messages are sent by the host.
+// and colliders that come to overlap, one of them with a rigidbody, get the trigger and collision messages.
 using System;
 using System.Collections.Generic;
 
@@ -30,6 +30,11 @@ namespace UnityEngine
 		}
 
 		internal virtual bool Touches(Vector3 point, float radius)
+		{
+			return false;
+		}
+
+		internal virtual bool Overlaps(Collider other)
 		{
 			return false;
 		}
@@ -66,7 +71,7 @@ namespace UnityEngine
 				}
 				far = Mathf.Min(far, Mathf.Max(t1, t2));
 			}
-			if (near > far || far < 0)
+			if (near > far || near < 0)
 				return false;
 			distance = Mathf.Max(near, 0);
 			if (axis >= 0 && near > 0)
@@ -82,6 +87,47 @@ namespace UnityEngine
 			Vector3 p = transform.InverseTransformPoint(point) - center;
 			Vector3 nearest = new Vector3(Mathf.Clamp(p.x, -size.x / 2, size.x / 2), Mathf.Clamp(p.y, -size.y / 2, size.y / 2), Mathf.Clamp(p.z, -size.z / 2, size.z / 2));
 			return Vector3.Distance(transform.TransformPoint(nearest + center), point) <= radius;
+		}
+
+		// Two boxes overlap unless one of their 15 separating axes parts them; a sphere is tested by the sphere.
+		internal override bool Overlaps(Collider other)
+		{
+			BoxCollider box = other as BoxCollider;
+			if (box == null)
+				return other.Overlaps(this);
+			Vector3[] mine = Corners(), its = box.Corners();
+			List<Vector3> axes = new List<Vector3> { transform.right, transform.up, transform.forward, box.transform.right, box.transform.up, box.transform.forward };
+			for (int i = 0; i < 3; i++)
+				for (int j = 3; j < 6; j++)
+					axes.Add(Vector3.Cross(axes[i], axes[j]));
+			foreach (Vector3 axis in axes)
+			{
+				float min1, max1, min2, max2;
+				Project(mine, axis, out min1, out max1);
+				Project(its, axis, out min2, out max2);
+				if (axis.sqrMagnitude > 1e-9f && (max1 < min2 || max2 < min1))
+					return false;
+			}
+			return true;
+		}
+
+		Vector3[] Corners()
+		{
+			Vector3[] corners = new Vector3[8];
+			for (int i = 0; i < 8; i++)
+				corners[i] = transform.TransformPoint(center + new Vector3((i % 2 - 0.5f) * size.x, (i / 2 % 2 - 0.5f) * size.y, (i / 4 - 0.5f) * size.z));
+			return corners;
+		}
+
+		static void Project(Vector3[] points, Vector3 axis, out float min, out float max)
+		{
+			min = float.PositiveInfinity;
+			max = float.NegativeInfinity;
+			foreach (Vector3 p in points)
+			{
+				min = Mathf.Min(min, Vector3.Dot(p, axis));
+				max = Mathf.Max(max, Vector3.Dot(p, axis));
+			}
 		}
 	}
 
@@ -111,8 +157,6 @@ namespace UnityEngine
 				return false;
 			float s = Mathf.Sqrt(disc), t = -b - s;
 			if (t < 0)
-				t = -b + s < 0 ? -1 : 0;
-			if (t < 0)
 				return false;
 			distance = t;
 			if (t > 0)
@@ -123,6 +167,11 @@ namespace UnityEngine
 		internal override bool Touches(Vector3 point, float r)
 		{
 			return Vector3.Distance(WorldCenter, point) <= WorldRadius + r;
+		}
+
+		internal override bool Overlaps(Collider other)
+		{
+			return other.Touches(WorldCenter, WorldRadius);
 		}
 	}
 
@@ -175,6 +224,9 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		// The pairs of colliders that overlapped at the last step.
+		static HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
+
 		static List<Collider> Colliders()
 		{
 			List<Collider> found = new List<Collider>();
@@ -228,6 +280,43 @@ namespace UnityEngine
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
 			return Colliders().FindAll(c => c.Touches(position, radius)).ToArray();
+		}
+
+		// After bodies move: a pair of colliders, one of them on a rigidbody, that comes to overlap gets OnTriggerEnter
+		// (either is a trigger) or OnCollisionEnter, and a colliding pair that parts OnCollisionExit.
+		internal static void SendContacts()
+		{
+			List<Collider> all = Colliders();
+			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+			for (int i = 0; i < all.Count; i++)
+				for (int j = i + 1; j < all.Count; j++)
+				{
+					Collider a = all[i], b = all[j];
+					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					if ((ra == null && rb == null) || ra == rb || !a.Overlaps(b))
+						continue;
+					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
+					now.Add(pair);
+					if (!touching.Contains(pair))
+						Send(pair, a.isTrigger || b.isTrigger ? "OnTriggerEnter" : "OnCollisionEnter");
+				}
+			foreach (KeyValuePair<Collider, Collider> pair in touching)
+				if (!now.Contains(pair) && all.Contains(pair.Key) && all.Contains(pair.Value) && !pair.Key.isTrigger && !pair.Value.isTrigger)
+					Send(pair, "OnCollisionExit");
+			touching = now;
+		}
+
+		// To each collider's object and its rigidbody's object, with the other collider (or a Collision with it).
+		static void Send(KeyValuePair<Collider, Collider> pair, string message)
+		{
+			foreach (Collider[] c in new[] { new[] { pair.Key, pair.Value }, new[] { pair.Value, pair.Key } })
+			{
+				object other = message == "OnTriggerEnter" ? (object)c[1] : new Collision(c[1]);
+				c[0].gameObject.SendMessage(message, other);
+				Rigidbody body = c[0].attachedRigidbody;
+				if (body != null && body.gameObject != c[0].gameObject)
+					body.gameObject.SendMessage(message, other);
+			}
 		}
 	}
 
