@@ -172,15 +172,13 @@ public class PoliceTests
 	{
 		Scenes.Start("Traffic");
 		TrafficCarController car = GameObject.Find("TrafficCar").GetComponent<TrafficCarController>();
-		Host.Run(1);
-		Assert.True(car.transform.position.z > 4 && car.waypoint == 0);
-		GameObject truck = Block("Truck", new Vector3(0, 0.5f, 10));
-		Host.Run(0.5f);
+		Host.Run(1.5f);
 		Vector3 stopped = car.transform.position;
 		Host.Run(1);
+		Assert.True(stopped.z > 4 && car.waypoint == 0);
 		Assert.Equal(stopped, car.transform.position);
 		Assert.True(Wheel().motorTorque == 0 && Wheel().brakeTorque == 500);
-		Object.Destroy(truck);
+		Player.Move("Truck", 10, 0);
 		Host.Run(3.5f);
 		Assert.Equal(1, car.waypoint);
 	}
@@ -191,6 +189,7 @@ public class PoliceTests
 		Scenes.Start("Traffic");
 		TrafficCarController car = GameObject.Find("TrafficCar").GetComponent<TrafficCarController>();
 		List<int> taken = new List<int> { 0 };
+		Player.Move("Truck", 10, 0);
 		for (int i = 0; i < 20 * 30; i++)
 		{
 			Host.Step();

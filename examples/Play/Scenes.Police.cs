@@ -103,7 +103,7 @@ public static partial class Scenes
 		return path;
 	}
 
-	// A traffic car on four wheels, looping over four waypoints around a square.
+	// A traffic car on four wheels, looping over four waypoints around a square, and a truck parked ahead of it.
 	static void Traffic()
 	{
 		GameObject car = Obj("TrafficCar", null, Vector3.zero);
@@ -126,6 +126,7 @@ public static partial class Scenes
 		traffic.RightSensorlength = traffic.LeftSensorlength = 1;
 		traffic.distancrFromBody = 2;
 		traffic.RightAngle = traffic.LeftAngle = 30;
+		Obj("Truck", null, new Vector3(0, 0.5f, 10)).AddComponent<BoxCollider>();
 	}
 
 	// A car with its followers, a CustomPath mover, a CollisionScript block before a wall, two deer, a Button and a DialogButton.
