@@ -154,7 +154,7 @@ public static partial class Scenes
 	}
 
 	// The chase pieces of a level with a car: the car (tag "car"), its controls, and the GameManager the last bullet hands over to.
-	public static GameManager Chase()
+	static void Chase()
 	{
 		Obj("Car", null, new Vector3(5, 0, 20)).tag = "car";
 		GameManager manager = Obj("GameManager", null, Vector3.zero).AddComponent<GameManager>();
@@ -162,7 +162,6 @@ public static partial class Scenes
 		manager.raceControls = Obj("RaceControls", null, Vector3.zero);
 		manager.raceControls.SetActive(false);
 		fps.prefab_bullet.GetComponent<Bullet>().gameManager = manager;
-		return manager;
 	}
 
 	static GameObject Effect(string name)
