@@ -29,6 +29,23 @@ public class FireBackTests
 	}
 
 	[Fact]
+	public void ARunnerRunsOnceThePlayerFiresThenStopsAndFiresAndCanBeShot()
+	{
+		StartLevel(2);
+		Begin();
+		Enemy runner = GameObject.Find("Enemy5").GetComponent<Enemy>();
+		Shoot("Enemy1/EnemyHead");
+		Host.Run(2);
+		Assert.Equal(new Vector3(24, 0, 37), runner.transform.position);
+		Assert.False(runner.firing);
+		Host.Run(3);
+		Assert.True(runner.firing);
+		Assert.Equal("Firing", runner.transform.GetChild(0).animation.playing);
+		Shoot("Enemy5/EnemyBody");
+		Assert.Equal("2/3", Text("Text_Kill"));
+	}
+
+	[Fact]
 	public void PausingFreezesTheEnemiesAnimations()
 	{
 		StartLevel(1);

@@ -28,12 +28,7 @@ public class PoliceTests
 	// A bullet of the chase reaching the enemy car (the gun that fires them is not in the sources); the engine reports the hit.
 	static void Hit()
 	{
-		GameObject bullet = Scenes.Obj("Bullet", null, GameObject.Find("EnemyCar").transform.position);
-		bullet.tag = "Bullet";
-		bullet.AddComponent<SphereCollider>();
-		bullet.AddComponent<Rigidbody>();
-		Host.Step();
-		Object.Destroy(bullet);
+		Assert.True(Player.Shoot("EnemyCar"));
 	}
 
 	static string Lives()

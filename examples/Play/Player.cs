@@ -79,6 +79,26 @@ public static class Player
 		return true;
 	}
 
+	// Sends a "Bullet" body from the police car to the object over a few steps, in place of the chase's gun that is not in the sources.
+	public static bool Shoot(string name)
+	{
+		GameObject car = GameObject.Find("PoliceCar"), target = Named(name);
+		if (car == null || target == null)
+			return false;
+		Vector3 from = car.transform.position;
+		GameObject bullet = Scenes.Obj("Bullet", null, from);
+		bullet.tag = "Bullet";
+		bullet.AddComponent<SphereCollider>().radius = 0.1f;
+		bullet.AddComponent<Rigidbody>().isKinematic = true;
+		for (int i = 1; i <= 10 && bullet && target; i++)
+		{
+			bullet.transform.position = from + (target.transform.position - from) * i / 10;
+			Host.Step();
+		}
+		Object.Destroy(bullet);
+		return true;
+	}
+
 	// Where the object is, and whether it is active.
 	public static string Where(string name)
 	{

@@ -13,6 +13,7 @@ using UnityEngine;
 //   load:NAME    open a scene by name, as Application.LoadLevel does (e.g. load:ChaseLevel after level 2's switch)
 //   move:NAME,DX,DZ  move an object by DX, DZ over a second, in place of the joystick and race controls not in the sources
 //   where:NAME   print where an object is and whether it is active
+//   shoot:NAME   send a bullet from the police car to the object, in place of the chase's gun not in the sources
 public static class Program
 {
 	public static int Main(string[] args)
@@ -50,6 +51,9 @@ public static class Program
 					break;
 				case "move":
 					done = Player.Move(value.Split(',')[0], Number(value, 1), Number(value, 2));
+					break;
+				case "shoot":
+					done = Player.Shoot(value);
 					break;
 				case "where":
 					Console.WriteLine(Player.Where(value));

@@ -2,7 +2,7 @@ using UnityEngine;
 
 // "Level1" ... "Level15": the sniper's rig (FPS), its HUD and dialogs, FPS.totalLevelEnemy enemies in front of it (a runner, then
 // StandAndFire and Stand ones), a barrel and a civilian beside them, a civilian on the runner's path, a plane with a policeman by it;
-// level 2 holds the chase car.
+// level 2 holds a second runner and the chase car.
 public static partial class Scenes
 {
 	public static FPS fps;
@@ -85,18 +85,22 @@ public static partial class Scenes
 		Person("Policeman", "PoliceMan", new Vector3(36, 0, 58));
 		for (int i = 0; i < FPS.totalLevelEnemy[level - 1]; i++)
 			Enemy("Enemy" + (i + 1), new Vector3(-8 + 4 * i, 0, 40), rig.transform).enemyType = i % 2 == 1 ? global::Enemy.EnemyType.StandAndFire : global::Enemy.EnemyType.Stand;
-		Runner(GameObject.Find("Enemy1").GetComponent<Enemy>());
+		Runner(GameObject.Find("Enemy1").GetComponent<Enemy>(), new Vector3(-12, 0, 37), new Vector3(-60, 0, 37));
 		if (level == 2)
+		{
+			Runner(GameObject.Find("Enemy5").GetComponent<Enemy>(), new Vector3(12, 0, 37), new Vector3(24, 0, 37));
 			Chase();
+		}
 	}
 
-	// Enemy1 stands till the player fires, then runs along his path (into Civilian2) for 5 s and fires.
-	static void Runner(Enemy enemy)
+	// A runner stands till the player fires, then runs along his path for 5 s and fires (Enemy1's path runs into Civilian2,
+	// level 2's Enemy5's passes no one).
+	static void Runner(Enemy enemy, params Vector3[] path)
 	{
 		enemy.enemyType = global::Enemy.EnemyType.RunAndFire;
 		hoMove walk = enemy.GetComponent<hoMove>();
 		walk.speed = 0;
-		walk.pathContainer = Path("Enemy1Path", new Vector3(-12, 0, 37), new Vector3(-60, 0, 37));
+		walk.pathContainer = Path(enemy.name + "Path", path);
 	}
 
 	// An enemy: the model (child 0), his health bar, "EnemyHead" and "EnemyBody" colliders tagged "EnemyCollider", and his gun's fire.
