@@ -239,7 +239,7 @@ public class Enemy : MonoBehaviour
 	
 	IEnumerator fireIfRunning(int mydelay){
 		yield return new WaitForSeconds (mydelay);
-		if (!isHitInHead && !isHitInBody && !killByBlast) {
+		if (!isHit && !isHitInHead && !isHitInBody && !killByBlast) {
 			GetComponent<hoMove> ().Stop ();
 			transform.LookAt (target_fps);
 			transform.GetChild (0).animation.Play ("Firing");

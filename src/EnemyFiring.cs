@@ -53,7 +53,7 @@ public class EnemyFiring : MonoBehaviour
 			prefab_fireEffect.transform.LookAt (enemyScript.target_fps);
 			prefab_fireEffect.SetActive(true);
 			fireAudio.transform.GetComponent<AudioSource>().Play();
-			if (toggleCount >= totalBulletToFire) {
+			if (toggleCount >= totalBulletToFire - 1) {
 				
 				FiringTime.Stop ();
 				selectedBullet = Random.Range(3,8);

@@ -289,7 +289,7 @@ private int checkcurrentKills=0;
 		sound_gameplayBackgroundMusic = Resources.Load("Sound/EnvironmentSound", typeof(AudioClip)) as AudioClip;
 		 fireButton = Resources.Load("Images/Gameplay/Fire", typeof(Texture2D)) as Texture2D;
 		zoomButton = Resources.Load("Images/Gameplay/Zoom", typeof(Texture2D)) as Texture2D;
-		timeFont = Resources.Load("GUISkins/TimeFont", typeof(Texture2D)) as GUISkin;
+		timeFont = Resources.Load("GUISkins/TimeFont", typeof(GUISkin)) as GUISkin;
 		
 		// find Muzzle
 		prefab_muzzle = GameObject.Find("Muzzle") ;
@@ -1192,7 +1192,7 @@ private int checkcurrentKills=0;
 		
 	 }
 	 
-	 public void UpdateFieldOfView(int view){
+	 public void UpdateFieldOfView(float view){
 	 		Camera.main.fieldOfView = view;
 	 }
 	 

@@ -174,7 +174,7 @@ public class GunSelectionScript : MonoBehaviour
 		this.enableLeftRightButton();
 		this.setLocks();
 		this.setGunDetails();
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyUp(KeyCode.Escape))
 		{
 			Application.LoadLevel("LevelSelection");
 		}

@@ -250,7 +250,7 @@ public class LevelSelectionScript : MonoBehaviour {
 			}
 		}	
 
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyUp(KeyCode.Escape))
 		{
 			Application.LoadLevel ("MissionSelection");
 		}

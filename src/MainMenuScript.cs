@@ -68,7 +68,7 @@ public class MainMenuScript : MonoBehaviour {
 
 	void Update()
 	{
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyUp(KeyCode.Escape))
 		{
 				MoPubAds.showAd(MoPubAds._interstitialOnExit, MoPubAds._locGameExit);	
 				Time.timeScale = 1f;

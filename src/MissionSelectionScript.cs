@@ -18,7 +18,7 @@ public class MissionSelectionScript : MonoBehaviour
 
 	void Update ()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyUp(KeyCode.Escape))
 		{
 			Application.LoadLevel("MainMenu");
 		}

@@ -22,7 +22,7 @@ public class FireBackTests
 		Shoot("Enemy1/EnemyBody");
 		Assert.Equal("Firing", enemy.GetChild(0).animation.playing);
 		Assert.True(Vector3.Dot(enemy.forward, (GameObject.Find("PlayerRig").transform.position - enemy.position).normalized) > 0.99f);
-		Host.Run(13);
+		Host.Run(12);
 		Assert.True(Health() < 1);
 		Host.Run(25);
 		AssertGameOver("LevelFailed");
@@ -43,6 +43,20 @@ public class FireBackTests
 		Assert.Equal("Firing", runner.transform.GetChild(0).animation.playing);
 		Shoot("Enemy5/EnemyBody");
 		Assert.Equal("2/3", Text("Text_Kill"));
+	}
+
+	[Fact]
+	public void ARunnerKilledByTheLastBulletBeforeHisRunEndsStaysDeadAndDoesNotFire()
+	{
+		StartLevel(2);
+		Begin();
+		Enemy runner = GameObject.Find("Enemy5").GetComponent<Enemy>();
+		Shoot("Enemy1/EnemyBody");
+		Shoot("Enemy2/EnemyBody");
+		Shoot("Enemy5/EnemyBody");
+		Host.Run(2.5f);
+		Assert.False(runner.firing);
+		Assert.Equal("Death", runner.transform.GetChild(0).animation.playing);
 	}
 
 	[Fact]
@@ -67,7 +81,7 @@ public class FireBackTests
 			Object.Destroy(GameObject.Find("Enemy" + i));
 		Begin();
 		Player.Fire();
-		Host.Run(13 + 4 * 21);
+		Host.Run(12 + 4 * 20);
 		float wounds = (1 - Health()) * Scenes.fps.totalHealth;
 		Assert.InRange(wounds, 0.5f, 4.5f);
 	}

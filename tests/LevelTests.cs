@@ -103,7 +103,9 @@ public class LevelTests
 		Host.Run(2);
 		Assert.Equal(10, Scenes.fps.bulletsPerMagazine);
 		Player.Press(new Vector3(30, 40, 0));
-		Host.Run(1);
+		Host.Run(0.1f);
+		Assert.InRange(Camera.main.fieldOfView, 24, 59);
+		Host.Run(0.9f);
 		Assert.True(GameObject.Find("ScopeChild").activeSelf);
 		Assert.Equal(23, Camera.main.fieldOfView);
 		Player.Press(new Vector3(30, 40, 0));

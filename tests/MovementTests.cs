@@ -19,11 +19,11 @@ public class MovementTests
 	public void SmoothFollowAndFollowTransformKeepOnTheirTarget()
 	{
 		Scenes.Start("Movement");
-		Host.Run(2);
+		Host.Run(3);
 		Transform car = Find("Car"), camera = Find("FollowCamera"), marker = Find("Marker");
 		Assert.True(car.position.x > 9);
-		AssertNear(new Vector3(car.position.x, 10, car.position.z), camera.position);
-		AssertNear(Vector3.down, camera.forward);
+		AssertNear(car.position - car.forward * 10 + Vector3.up * 5, camera.position);
+		AssertNear((car.position - camera.position).normalized, camera.forward);
 		AssertNear(car.position, marker.position);
 		AssertNear(car.forward, marker.forward);
 	}

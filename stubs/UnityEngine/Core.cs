@@ -601,10 +601,11 @@ namespace UnityEngine
 				return;
 			ParameterInfo[] ps = m.GetParameters();
 			object[] args = new object[ps.Length];
+			// As in Unity, a value that the parameter does not take (a float for an int) calls nothing.
+			if (ps.Length == 1 && value != null && !ps[0].ParameterType.IsInstanceOfType(value))
+				return;
 			if (ps.Length == 1)
-				args[0] = value != null && !ps[0].ParameterType.IsInstanceOfType(value) && value is IConvertible
-					? Convert.ChangeType(value is float && ps[0].ParameterType == typeof(int) ? Math.Round((float)value) : value, ps[0].ParameterType)
-					: value;
+				args[0] = value;
 			try
 			{
 				object result = m.Invoke(c, args);

@@ -369,6 +369,17 @@ namespace UnityEngine
 
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 
+		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+
+		// From a to b the short way round the circle.
+		public static float LerpAngle(float a, float b, float t)
+		{
+			float delta = (b - a) % 360f;
+			if (delta < 0f)
+				delta += 360f;
+			return Lerp(a, a + (delta > 180f ? delta - 360f : delta), t);
+		}
+
 
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int i) => Math.Abs(i);
