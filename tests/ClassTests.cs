@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules that the game's own classes carry and the jobs rest on.
+// The rules that the game's own classes carry and the game rests on.
 [Collection("engine")]
 public class ClassTests
 {

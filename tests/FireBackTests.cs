@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static LevelTests;
 
-// Jobs 12-14: enemies fire back, blasts, the chase switch.
+// Enemies fire back, blasts, the chase switch.
 [Collection("engine")]
 public class FireBackTests
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 6-11: the sniper level, played through the host's level scene.
+// The sniper level, played through the host's level scene.
 [Collection("engine")]
 public class LevelTests
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-5: the menus and the game-over screen, played by clicks and keys.
+// The menus and the game-over screen, played by clicks and keys.
 [Collection("engine")]
 public class MenuTests
 {

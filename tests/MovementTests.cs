@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 19-23: the followers, CustomPath, CollisionScript, the deer and the buttons, in the "Movement" scene.
+// The followers, CustomPath, CollisionScript, the deer and the buttons, in the "Movement" scene.
 [Collection("engine")]
 public class MovementTests
 {

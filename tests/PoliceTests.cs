@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 15-18: the police HUD (GUIcontrol, TimerNew), the car chase, the SWAT squad, the traffic car.
+// The police HUD (GUIcontrol, TimerNew), the car chase, the SWAT squad, the traffic car.
 [Collection("engine")]
 public class PoliceTests
 {
