@@ -140,22 +140,12 @@ public class GameOverScript : MonoBehaviour
 				this.restartButton2.SetActive(false);
 			}
 			GameConstants.isMissionCompleted = false;
-			int num = PlayerPrefs.GetInt("GamePlayCount");
-			num++;
-			PlayerPrefs.SetInt("GamePlayCount", num);
-			if (PlayerPrefs.GetInt("RateUs") == 0 && num >= 3 && num % 2 == 1)
+			int gamePlayCount = PlayerPrefs.GetInt("GamePlayCount");
+			gamePlayCount++;
+			PlayerPrefs.SetInt("GamePlayCount", gamePlayCount);
+			if (PlayerPrefs.GetInt("RateUs") == 0 && gamePlayCount >= 3 && gamePlayCount % 2 == 1)
 			{
-				iTween.MoveTo(this.dialog, iTween.Hash(new object[]
-				{
-					"y",
-					0f,
-					"easeType",
-					iTween.EaseType.easeOutBack,
-					"loopType",
-					iTween.LoopType.none,
-					"time",
-					1f
-				}));
+				iTween.MoveTo(this.dialog, iTween.Hash("y", 0f, "easeType", iTween.EaseType.easeOutBack, "loopType", iTween.LoopType.none, "time", 1f));
 			}
 			if (PlayerPrefs.GetInt("unlockedlevels") == 3)
 			{
@@ -326,32 +316,12 @@ public class GameOverScript : MonoBehaviour
 		{
 			this.effectAudioSource.PlayOneShot(this.click);
 			this.SendFeedbackMail();
-			iTween.MoveTo(this.dialog, iTween.Hash(new object[]
-			{
-				"y",
-				-5f,
-				"easeType",
-				iTween.EaseType.easeInBack,
-				"loopType",
-				iTween.LoopType.none,
-				"time",
-				1f
-			}));
+			iTween.MoveTo(this.dialog, iTween.Hash("y", -5f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
 		}
 		if (mhit.collider.gameObject == this.cancelButton.gameObject)
 		{
 			this.effectAudioSource.PlayOneShot(this.click);
-			iTween.MoveTo(this.dialog, iTween.Hash(new object[]
-			{
-				"y",
-				-5f,
-				"easeType",
-				iTween.EaseType.easeInBack,
-				"loopType",
-				iTween.LoopType.none,
-				"time",
-				1f
-			}));
+			iTween.MoveTo(this.dialog, iTween.Hash("y", -5f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
 		}
 	}
 }

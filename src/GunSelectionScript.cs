@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class GunSelectionScript : MonoBehaviour
@@ -81,24 +80,18 @@ public class GunSelectionScript : MonoBehaviour
 
 	private Ray myRay2;
 
-	private bool Sbutton = true;
+	private bool buttonsEnabled = true;
 
 	private void Start()
 	{
 		this.isLocked = true;
-		this.okButton.GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.okClickedCalled);
+		this.okButton.GetComponent<DialogButton>().TouchDown_Click_Event += this.okClickedCalled;
 		this.totalEarningTxt.transform.GetComponent<TextMesh>().text = " $ " + PlayerPrefs.GetInt("TotalEarning") + " ";
 		if (PlayerPrefs.GetInt("UnlockedGun", 0) == 0)
 		{
 			PlayerPrefs.SetInt("UnlockedGun", 1);
 		}
-		Debug.Log(string.Concat(new object[]
-		{
-			"Mission ",
-			PlayerPrefs.GetInt("Mission"),
-			" Mission Level:",
-			PlayerPrefs.GetInt("Mission" + PlayerPrefs.GetInt("Mission") + "Level")
-		}));
+		Debug.Log("Mission " + PlayerPrefs.GetInt("Mission") + " Mission Level:" + PlayerPrefs.GetInt("Mission" + PlayerPrefs.GetInt("Mission") + "Level"));
 		this.selectedMission = PlayerPrefs.GetInt("Mission");
 		if (this.selectedMission == 1)
 		{
@@ -145,18 +138,8 @@ public class GunSelectionScript : MonoBehaviour
 
 	public void okClickedCalled(GameObject sender)
 	{
-		iTween.MoveTo(this.unlockDialog, iTween.Hash(new object[]
-		{
-			"y",
-			-10f,
-			"easeType",
-			iTween.EaseType.easeOutBack,
-			"loopType",
-			iTween.LoopType.none,
-			"time",
-			1f
-		}));
-		this.Sbutton = true;
+		iTween.MoveTo(this.unlockDialog, iTween.Hash("y", -10f, "easeType", iTween.EaseType.easeOutBack, "loopType", iTween.LoopType.none, "time", 1f));
+		this.buttonsEnabled = true;
 	}
 
 	private void Update()
@@ -182,7 +165,7 @@ public class GunSelectionScript : MonoBehaviour
 
 	private void buttonFunctions(RaycastHit mhit)
 	{
-		if (this.Sbutton)
+		if (this.buttonsEnabled)
 		{
 			if (mhit.collider.gameObject == this.backButton.gameObject)
 			{
@@ -252,17 +235,7 @@ public class GunSelectionScript : MonoBehaviour
 	{
 		if (mhit.collider.gameObject == this.cashDialogButton.gameObject)
 		{
-			iTween.MoveTo(this.cashDialog, iTween.Hash(new object[]
-			{
-				"y",
-				-5f,
-				"easeType",
-				iTween.EaseType.easeInBack,
-				"loopType",
-				iTween.LoopType.none,
-				"time",
-				1f
-			}));
+			iTween.MoveTo(this.cashDialog, iTween.Hash("y", -5f, "easeType", iTween.EaseType.easeInBack, "loopType", iTween.LoopType.none, "time", 1f));
 		}
 	}
 
@@ -294,66 +267,26 @@ public class GunSelectionScript : MonoBehaviour
 		if (this.selectedGun == 1 && PlayerPrefs.GetInt("UnlockedGun") <= 1)
 		{
 			this.unLockedText.transform.GetComponent<TextMesh>().text = this.WeaponUnlockHint[this.selectedGun];
-			iTween.MoveTo(this.unlockDialog, iTween.Hash(new object[]
-			{
-				"y",
-				-1f,
-				"easeType",
-				iTween.EaseType.easeOutBack,
-				"loopType",
-				iTween.LoopType.none,
-				"time",
-				1f
-			}));
-			this.Sbutton = false;
+			iTween.MoveTo(this.unlockDialog, iTween.Hash("y", -1f, "easeType", iTween.EaseType.easeOutBack, "loopType", iTween.LoopType.none, "time", 1f));
+			this.buttonsEnabled = false;
 		}
 		else if (this.selectedGun == 2 && PlayerPrefs.GetInt("UnlockedGun") <= 2)
 		{
 			this.unLockedText.transform.GetComponent<TextMesh>().text = this.WeaponUnlockHint[this.selectedGun];
-			iTween.MoveTo(this.unlockDialog, iTween.Hash(new object[]
-			{
-				"y",
-				-1f,
-				"easeType",
-				iTween.EaseType.easeOutBack,
-				"loopType",
-				iTween.LoopType.none,
-				"time",
-				1f
-			}));
-			this.Sbutton = false;
+			iTween.MoveTo(this.unlockDialog, iTween.Hash("y", -1f, "easeType", iTween.EaseType.easeOutBack, "loopType", iTween.LoopType.none, "time", 1f));
+			this.buttonsEnabled = false;
 		}
 		else if (this.selectedGun == 3 && PlayerPrefs.GetInt("UnlockedGun") <= 3)
 		{
 			this.unLockedText.transform.GetComponent<TextMesh>().text = this.WeaponUnlockHint[this.selectedGun];
-			iTween.MoveTo(this.unlockDialog, iTween.Hash(new object[]
-			{
-				"y",
-				-1f,
-				"easeType",
-				iTween.EaseType.easeOutBack,
-				"loopType",
-				iTween.LoopType.none,
-				"time",
-				1f
-			}));
-			this.Sbutton = false;
+			iTween.MoveTo(this.unlockDialog, iTween.Hash("y", -1f, "easeType", iTween.EaseType.easeOutBack, "loopType", iTween.LoopType.none, "time", 1f));
+			this.buttonsEnabled = false;
 		}
 		else if (this.selectedGun == 4 && PlayerPrefs.GetInt("UnlockedGun") <= 4)
 		{
 			this.unLockedText.transform.GetComponent<TextMesh>().text = this.WeaponUnlockHint[this.selectedGun];
-			iTween.MoveTo(this.unlockDialog, iTween.Hash(new object[]
-			{
-				"y",
-				-1f,
-				"easeType",
-				iTween.EaseType.easeOutBack,
-				"loopType",
-				iTween.LoopType.none,
-				"time",
-				1f
-			}));
-			this.Sbutton = false;
+			iTween.MoveTo(this.unlockDialog, iTween.Hash("y", -1f, "easeType", iTween.EaseType.easeOutBack, "loopType", iTween.LoopType.none, "time", 1f));
+			this.buttonsEnabled = false;
 		}
 	}
 
