@@ -22,7 +22,7 @@ public class Button : MonoBehaviour
 		px = transform.localScale.x;
 		py = transform.localScale.y;
 		
-		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer> ().renderer;
+		render = gameObject.GetComponent<SpriteRenderer> ();
 	}
 	
 	public void SetActive (bool s)

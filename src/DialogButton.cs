@@ -104,7 +104,7 @@ public class DialogButton : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
+		render = gameObject.GetComponent<SpriteRenderer>();
 	}
 	
 	public void Reset()

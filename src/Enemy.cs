@@ -94,7 +94,7 @@ public class Enemy : MonoBehaviour
 		enemyCurrentHealth = enemyTotalHealth;
 		deer=transform.GetChild(0);
 		prefab_timer = GameObject.FindGameObjectWithTag ("Timer");
-		weapon = GameObject.Find (GameConstants.SelectedWeaponName + string.Empty);
+		weapon = GameObject.Find (GameConstants.SelectedWeaponName);
 		components = this.transform.GetComponentsInChildren<Rigidbody> ();
 		colliders = this.transform.GetComponentsInChildren<SphereCollider> ();
 		for (int i=0; i<components.Length; i++) {
@@ -373,7 +373,7 @@ public class Enemy : MonoBehaviour
 		
 		if (isBulletHit) {
 			GameObject deadEnemy =  transform.GetChild(0).gameObject;
-			deadEnemy.transform.position = new Vector3(deadEnemyPos.x, deadEnemyPos.y, deadEnemyPos.z);
+			deadEnemy.transform.position = deadEnemyPos;
 		}
 	}
 
@@ -408,11 +408,11 @@ public class Enemy : MonoBehaviour
 		if (!isHit && GameConstants.wasHeadShot == false) {
 			enemyCurrentHealth = enemyCurrentHealth - GameConstants.SelectedWeaponKillPower;
 			enemyLife = 1 - (enemyCurrentHealth/enemyTotalHealth);
-			enemyHealthBar.transform.localScale = new Vector3(Mathf.Clamp01(localScaleX - (float)enemyLife), enemyHealthBar.transform.localScale.y, enemyHealthBar.transform.localScale.z);
+			enemyHealthBar.transform.localScale = new Vector3(Mathf.Clamp01(localScaleX - enemyLife), enemyHealthBar.transform.localScale.y, enemyHealthBar.transform.localScale.z);
 		}else if(GameConstants.wasHeadShot){
 			enemyCurrentHealth = 0;
 			enemyLife = 1 - (enemyCurrentHealth/enemyTotalHealth);
-			enemyHealthBar.transform.localScale = new Vector3(Mathf.Clamp01(localScaleX - (float)enemyLife), enemyHealthBar.transform.localScale.y, enemyHealthBar.transform.localScale.z);
+			enemyHealthBar.transform.localScale = new Vector3(Mathf.Clamp01(localScaleX - enemyLife), enemyHealthBar.transform.localScale.y, enemyHealthBar.transform.localScale.z);
 			enemyHealthBar.transform.parent.gameObject.SetActive(false);
 			enemyHealthBar.SetActive(false);
 		}

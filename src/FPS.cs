@@ -237,7 +237,7 @@ private int checkcurrentKills=0;
         headHit2 = GameObject.Find("HeadshotText2").gameObject;
 		   
 	   objectiveText = GameObject.Find("ObjectiveText");
-		pauseButton = GameObject.Find("PauseButton").GetComponent<DialogButton>() as DialogButton;
+		pauseButton = GameObject.Find("PauseButton").GetComponent<DialogButton>();
 		pauseButton.TouchDown_Click_Event += PauseButton_OnClick;
 			
 		gamePauseDialog.pause_resume_button.TouchDown_Click_Event +=  ResumeGameButton_OnClick ;
@@ -1239,8 +1239,8 @@ private int checkcurrentKills=0;
 			}
 			
 		 }	else if (!fireButtonRect.Contains(new Vector2(touch.x , Screen.height - touch.y)) && !zoomButtonRect.Contains(new Vector2(touch.x , Screen.height - touch.y))) {
-            sx = (float)touch.x;
-            sy = (float)touch.y;
+            sx = touch.x;
+            sy = touch.y;
             
          }
 		
@@ -1281,8 +1281,8 @@ private int checkcurrentKills=0;
 			
          if (!fireButtonRect.Contains(new Vector2(touch.x , Screen.height - touch.y)) && !zoomButtonRect.Contains(new Vector2(touch.x , Screen.height - touch.y))) {
             	
-            sx = (float)touch.x -  sx;
-			sy = (float)touch.y - sy;
+            sx = touch.x -  sx;
+			sy = touch.y - sy;
 			
             maxOffsetX+=sx;
             maxOffsetY+=sy;
@@ -1318,8 +1318,8 @@ private int checkcurrentKills=0;
            	maxOffsetY = -330 ;
            }
 			
-			sx = (float)touch.x;
-			sy = (float)touch.y;
+			sx = touch.x;
+			sy = touch.y;
 			
 		}else if(fireButtonRect.Contains(new Vector2(touch.x , Screen.height - touch.y)))
 		{

@@ -44,8 +44,8 @@ public class LevelSelectionScript : MonoBehaviour {
 			Mission1object.SetActive (true);
 			
 			levelNum = 1;
-			(objective.transform).GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
-			GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum) as Sprite;
+			objective.transform.GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
+			GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum);
 			if (PlayerPrefs.GetInt ("Mission1Level") == 0) 
 			{
 				PlayerPrefs.SetInt ("Mission1Level", 1);
@@ -71,8 +71,8 @@ public class LevelSelectionScript : MonoBehaviour {
 			Mission2object.SetActive (true);
 			
 			levelNum = 6;
-			(objective.transform).GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
-			GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum) as Sprite;
+			objective.transform.GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
+			GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum);
 			if (PlayerPrefs.GetInt ("Mission2Level") == 0) 
 			{
 				PlayerPrefs.SetInt ("Mission2Level", 6);
@@ -117,8 +117,8 @@ public class LevelSelectionScript : MonoBehaviour {
 			Mission3object.SetActive (true);
 			
 			levelNum = 11;
-			(objective.transform).GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
-			GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum) as Sprite;
+			objective.transform.GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
+			GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum);
 			if (PlayerPrefs.GetInt ("Mission3Level") == 0) 
 			{
 				PlayerPrefs.SetInt ("Mission3Level", 11);
@@ -270,13 +270,13 @@ public class LevelSelectionScript : MonoBehaviour {
 				if (mhit.collider.gameObject == Mission1Levels [i].gameObject) 
 				{
 					levelNum = i + 1;
-					(Mission1Levels [i].transform).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/0" + (i + 1)) as Sprite;
-					GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum) as Sprite;
-					(objective.transform).GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
+					Mission1Levels [i].transform.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/0" + (i + 1));
+					GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum);
+					objective.transform.GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
 				} 
 				else 
 				{
-					(Mission1Levels [i].transform).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/" + (i + 1)) as Sprite;
+					Mission1Levels [i].transform.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/" + (i + 1));
 				}
 			}
 		}
@@ -288,13 +288,13 @@ public class LevelSelectionScript : MonoBehaviour {
 				if (mhit.collider.gameObject == Mission2Levels [i].gameObject) 
 				{
 					levelNum = i + 6;
-					(Mission2Levels [i].transform).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/0" + (i + 1)) as Sprite;
-					GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum) as Sprite;
-					(objective.transform).GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
+					Mission2Levels [i].transform.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/0" + (i + 1));
+					GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum);
+					objective.transform.GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
 				} 
 				else 
 				{
-					(Mission2Levels [i].transform).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/" + (i + 1)) as Sprite;
+					Mission2Levels [i].transform.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/" + (i + 1));
 				}
 			}
 		}
@@ -306,13 +306,13 @@ public class LevelSelectionScript : MonoBehaviour {
 				if (mhit.collider.gameObject == Mission3Levels [i].gameObject) 
 				{
 					levelNum = i + 11;   		
-					(Mission3Levels [i].transform).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/0" + (i + 1)) as Sprite;
-					GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum) as Sprite;
-					(objective.transform).GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
+					Mission3Levels [i].transform.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/0" + (i + 1));
+					GameObject.Find ("LevelImage").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/images/level-" + levelNum);
+					objective.transform.GetComponent<TextMesh> ().text = LevelSelection.missionObjectives [levelNum - 1];
 				} 
 				else 
 				{
-					(Mission3Levels [i].transform).GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/" + (i + 1)) as Sprite;
+					Mission3Levels [i].transform.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("2D/LevelSelection/Mission/" + (i + 1));
 				}
 			}
 		}	
