@@ -22,7 +22,7 @@ public class CollisionDetectionByEnemyCar : MonoBehaviour
 		lifetext.GetComponent<UnityEngine.UI.Text> ().text = life.ToString();
 		if (GameConstants.startWaypointEnemycar) {
 			GameConstants.startWaypointEnemycar=false;
-			int CarPath =Random.Range(0,3);
+			int CarPath =Random.Range(0,paths.Length);
 			homoveWaypoint.enabled = true;
 			homoveWaypoint.pathContainer=paths[CarPath].GetComponent<PathManager>();
 			

@@ -160,8 +160,8 @@ private int checkcurrentKills=0;
 	private float startLoadingDelay = 0;
 	private bool called;
 	private bool calledPoliceDeath;
-	private int pp;
-	private int c;
+	private int missionNumber;
+	private int nextLevel;
 	private int m3;
 	private int aa;
 	private float maxOffsetX;
@@ -422,15 +422,15 @@ private int checkcurrentKills=0;
 			return false;
 		}
 		
-		int minutestoMilis = mm * 60 ;
-		int secondstoMilis = (ss - seconds);
-		int gameTime = minutestoMilis + secondstoMilis;
+		int minutesLeftInSeconds = mm * 60 ;
+		int secondsLeft = (ss - seconds);
+		int gameTime = minutesLeftInSeconds + secondsLeft;
 		int timeGiven = (LevelSelection.timeMinutes[GameConstants.levelNo - 1] * 60) + LevelSelection.timeSeconds[GameConstants.levelNo - 1];
 		Debug.Log("1SecondtoKill: "+secondsTokill);
 		Debug.Log("1MinutestoKill: "+minutesTokill);
 		int timetoKill = (minutesTokill * 60) + secondsTokill;
 		Debug.Log("final time: "+ timetoKill);
-		return timeGiven - timetoKill > minutestoMilis+secondstoMilis;
+		return timeGiven - timetoKill > minutesLeftInSeconds+secondsLeft;
 		
 	}
 	
@@ -462,11 +462,11 @@ private int checkcurrentKills=0;
 		GameConstants.totalCash +=   GameConstants.currentObjectivePrice;
         GameConstants.isGameOver = true;
 	    PlayerPrefs.SetInt("totalcash",GameConstants.totalCash);
-		pp = PlayerPrefs.GetInt("Mission");
+		missionNumber = PlayerPrefs.GetInt("Mission");
 		if (PlayerPrefs.GetInt("training") == 1) {
-			if (GameConstants.levelNo == PlayerPrefs.GetInt("Mission" + pp + "Level")) {
-				c = GameConstants.levelNo + 1;
-				PlayerPrefs.SetInt("Mission" + pp + "Level", c);
+			if (GameConstants.levelNo == PlayerPrefs.GetInt("Mission" + missionNumber + "Level")) {
+				nextLevel = GameConstants.levelNo + 1;
+				PlayerPrefs.SetInt("Mission" + missionNumber + "Level", nextLevel);
 			}
 		}
 		else{
@@ -989,8 +989,8 @@ private int checkcurrentKills=0;
 										}
 										if (hit.collider.tag == "Plane") {	
 											Debug.Log("jeep Blast");
-											JetF16 jeepDecreaseScript = hit.collider.GetComponent(typeof(JetF16)) as JetF16 ;
-											if(jeepDecreaseScript.DoDamage()){
+											JetF16 planeDecreaseScript = hit.collider.GetComponent(typeof(JetF16)) as JetF16 ;
+											if(planeDecreaseScript.DoDamage()){
 												
 												var blast1 = Instantiate(Detonators[0], hit.point, hit.transform.rotation) as GameObject;
 											blast1.GetComponent<DetonatorForce>().power = 500;

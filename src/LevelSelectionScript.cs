@@ -67,7 +67,7 @@ public class LevelSelectionScript : MonoBehaviour {
 			break;
 		case 2:
 			int j = 0;
-			int tmp = 0;
+			int m2unlockedTileCount = 0;
 			Mission2object.SetActive (true);
 			
 			levelNum = 6;
@@ -84,36 +84,36 @@ public class LevelSelectionScript : MonoBehaviour {
 			}
 			if (m2unlockLevelNum == 6)
 			{
-				tmp = 1;
+				m2unlockedTileCount = 1;
 			}
 			if (m2unlockLevelNum == 7) 
 			{
-				tmp = 2;
+				m2unlockedTileCount = 2;
 			}
 			if (m2unlockLevelNum == 8) 
 			{
-				tmp = 3;
+				m2unlockedTileCount = 3;
 			}
 			if (m2unlockLevelNum == 9) 
 			{
-				tmp = 4;
+				m2unlockedTileCount = 4;
 			}
 			if (m2unlockLevelNum == 10) 
 			{
-				tmp = 5;
+				m2unlockedTileCount = 5;
 			}
 			if (m2unlockLevelNum >= 11) 
 			{
-				tmp = 5;
+				m2unlockedTileCount = 5;
 			}
-			for (; j < tmp; j++)
+			for (; j < m2unlockedTileCount; j++)
 			{
 				Mission2object.transform.GetChild (j).GetChild (0).GetComponent<SpriteRenderer> ().enabled = false;
 			}
 			break;
 		case 3:
 			int k = 0;
-			int tmp1 = 0;
+			int m3unlockedTileCount = 0;
 			Mission3object.SetActive (true);
 			
 			levelNum = 11;
@@ -130,29 +130,29 @@ public class LevelSelectionScript : MonoBehaviour {
 			}
 			if (m3unlockLevelNum == 11)
 			{
-				tmp1 = 1;
+				m3unlockedTileCount = 1;
 			}
 			if (m3unlockLevelNum == 12) 
 			{
-				tmp1 = 2;
+				m3unlockedTileCount = 2;
 			}
 			if (m3unlockLevelNum == 13) 
 			{
-				tmp1 = 3;
+				m3unlockedTileCount = 3;
 			}
 			if (m3unlockLevelNum == 14) 
 			{
-				tmp1 = 4;
+				m3unlockedTileCount = 4;
 			}
 			if (m3unlockLevelNum == 15) 
 			{
-				tmp1 = 5;
+				m3unlockedTileCount = 5;
 			}
 			if (m3unlockLevelNum >= 16) 
 			{
-				tmp1 = 5;
+				m3unlockedTileCount = 5;
 			}
-			for (; k < tmp1; k++)
+			for (; k < m3unlockedTileCount; k++)
 			{
 				Mission3object.transform.GetChild (k).GetChild (0).GetComponent<SpriteRenderer> ().enabled = false;
 			}
