@@ -351,7 +351,6 @@ private int checkcurrentKills=0;
 		
 		Utils.makeMultiresObject(objectiveText.transform);
 		
-		float objPos  =  objectiveText.transform.localPosition.y;	// from scene
 		 objectiveText.GetComponent<TextMesh>().text = GameConstants.currentObjectiveText;
 					ObjectiveDisplayCompleted();
 
@@ -424,7 +423,6 @@ private int checkcurrentKills=0;
 		
 		int minutesLeftInSeconds = mm * 60 ;
 		int secondsLeft = (ss - seconds);
-		int gameTime = minutesLeftInSeconds + secondsLeft;
 		int timeGiven = (LevelSelection.timeMinutes[GameConstants.levelNo - 1] * 60) + LevelSelection.timeSeconds[GameConstants.levelNo - 1];
 		Debug.Log("1SecondtoKill: "+secondsTokill);
 		Debug.Log("1MinutestoKill: "+minutesTokill);
@@ -445,7 +443,6 @@ private int checkcurrentKills=0;
     public static void MissionFailed()
     {
     	Debug.Log("mission Failed occured ");
-    	GameObject timeText = GameObject.Find("Time_text");
 		GameConstants.currentObjectivePrice =0;
 		GameConstants.isGameOver = true;
         Application.LoadLevel("Game Over");
@@ -939,7 +936,6 @@ private int checkcurrentKills=0;
 								if (Physics.Raycast (ray, out hit, Mathf.Infinity) && hit.collider != null) {				
  	
 									GameObject bulletimpact_sand = null;
-						    		Enemy enemyScript = null;
 						    		
 										if (hit.collider.tag == "Dirt") {
 											bulletimpact_sand = Instantiate(Resources.Load("3D/BulletImpacts/Resources/effects/impactDirt"), hit.point, Quaternion.Euler(hit.normal)) as GameObject;
